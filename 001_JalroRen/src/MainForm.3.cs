@@ -3,7 +3,6 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using ProAction;
-using ProAction.Actions;
 using System.Drawing;
 
 namespace JalroRen

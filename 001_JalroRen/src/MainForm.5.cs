@@ -711,14 +711,6 @@ namespace JalroRen
         private delegate void ClearRegisterDelegate(ClearRegisterEventArgs e);
         private delegate void ClearRegistersDelegate();
         private delegate void ClearTareDelegate(ClearTareEventArgs e);
-        private delegate void DBAddDelegate(DBAddEventArgs e);
-        private delegate void DBCaptureDelegate(DBCaptureEventArgs e);
-        private delegate void DBClearFieldDelegate(DBClearFieldEventArgs e);
-        private delegate void DBCopyDelegate(System.EventArgs e);
-        private delegate void DBDeleteDelegate(System.EventArgs e);
-        private delegate void DBPromptDelegate(DBPromptEventArgs e);
-        private delegate void DBReadDelegate(DBReadEventArgs e);
-        private delegate void DBSearchDelegate(DBSearchEventArgs e);
         private delegate void DBSetCompareDelegate(DBSetCompareEventArgs e);
         private delegate void DBSortDelegate(DBSortEventArgs e);
         private delegate void DBWriteDelegate(DBWriteEventArgs e);
@@ -745,11 +737,7 @@ namespace JalroRen
         private delegate void TareScaleDelegate(TareScaleEventArgs e);
         private delegate void UserAddDelegate(UserAddEventArgs e);
         private delegate void UserClearDelegate(UserClearEventArgs e);
-        private delegate void UserDivideDelegate(UserDivideEventArgs e);
-        private delegate void UserGetCompareDelegate(UserGetCompareEventArgs e);
         private delegate void UserGetDelegate(UserGetEventArgs e);
-        private delegate void UserMultiplyDelegate(UserMultiplyEventArgs e);
-        private delegate void UserSetCompareDelegate(UserSetCompareEventArgs e);
         private delegate void UserSubtractDelegate(UserSubtractEventArgs e);
         private delegate void WriteToRegisterDelegate(WriteToRegisterEventArgs e);
         #endregion

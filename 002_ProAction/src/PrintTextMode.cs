@@ -16,6 +16,12 @@ namespace ProAction {
         /// <summary>
         /// Works like you're making a banner, so it's just a bunch of columns moving across.
         /// </summary>
-        BannerLike
+        BannerLike,
+
+        /// <summary>
+        /// Carries the part of a line that does not fit on to the next line; the same mode as
+        /// WrapText.
+        /// </summary>
+        Continuous = WrapText
     }
 }
