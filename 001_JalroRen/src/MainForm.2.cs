@@ -666,7 +666,7 @@ namespace JalroRen
 
             optionSettings.CountBy = GetCountBy(revSettings);
 
-            ScaleInfo.CurrentUnits = (revSettings["SC.PRI.UNITS#1"] == "KG") ? Units.Kilogram : Units.Pound;
+            ScaleInfo.CurrentUnits = (revSettings["SC.PRI.UNITS#1"] == "KG") ? Units.kg : Units.lb;
 
             #region User Keys
             // There could be up to 10 user keys 

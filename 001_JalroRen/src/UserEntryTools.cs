@@ -16,6 +16,11 @@ namespace JalroRen
     /// </summary>
     public static class UserEntryTools
     {
+        /// <summary>
+        /// The user values in the order of the user value list's rows.
+        /// </summary>
+        public enum ValueType { UserInteger, UserReal, UserString, UserDateTime }
+
         // Non-prompted user entry
         static private bool inNonPromptedInputMode = false;
         static private string userInput = "";
