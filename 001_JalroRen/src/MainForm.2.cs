@@ -502,7 +502,7 @@ namespace JalroRen
                     {
                         string ext = Path.GetExtension(openFilename).ToUpper();
 
-                        if (ext == ".PCESIM")
+                        if (ext == ".MITEZASIM")
                         {
                             OpenMITEZASimFile(openFilename);
                         }
