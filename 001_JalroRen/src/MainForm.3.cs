@@ -998,19 +998,22 @@ namespace JalroRen
             }
             else
             {
-                // For a constant source, the sum is only logged here. UserInteger and UserReal are
-                // not changed in this method.
+                // For a constant source, e.Value is added as the DATABASE branch adds the field.
                 if (e.DataType == "INTEGER")
                 {
                     string addString = string.Format("{0} + {1} = {2}", UserEntryTools.UserInteger, e.Value, UserEntryTools.UserInteger + e.Value);
 
                     AddEvent("\t" + addString);
+                    UserEntryTools.UserInteger += (int)e.Value;
+                    userValueListBox.SelectedIndex = (int)UserEntryTools.ValueType.UserInteger;
                 }
                 else
                 {
                     string addString = string.Format("{0} + {1} = {2}", UserEntryTools.UserReal, e.Value, UserEntryTools.UserReal + e.Value);
 
                     AddEvent("\t" + addString);
+                    UserEntryTools.UserReal += e.Value;
+                    userValueListBox.SelectedIndex = (int)UserEntryTools.ValueType.UserReal;
                 }
             }
 

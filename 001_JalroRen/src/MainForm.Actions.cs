@@ -19,7 +19,7 @@ namespace JalroRen
 			AddEvent("User Subtract, Type " + e.DataType);
 			
 			// "DATABASE" takes the operand from the current record's field. Any other source uses
-			// e.Value and only logs the expression and its result.
+			// e.Value.
 			if(e.Source == "DATABASE")
 			{
 				DataGridViewRow[] rows =
@@ -87,6 +87,9 @@ namespace JalroRen
 					string.Format("{0} - {1} = {2}",
 						UserEntryTools.UserInteger, e.Value, UserEntryTools.UserInteger - e.Value);
 				AddEvent("\t" + subtrahend);
+
+				UserEntryTools.UserInteger -= (int)e.Value;
+				userValueListBox.SelectedIndex = 0;
 			}
 			else // floating point
 			{
@@ -94,6 +97,9 @@ namespace JalroRen
 					string.Format("{0} - {1} = {2}",
 						UserEntryTools.UserReal, e.Value, UserEntryTools.UserReal - e.Value);
 				AddEvent("\t" + subtrahend);
+
+				UserEntryTools.UserReal -= e.Value;
+				userValueListBox.SelectedIndex = 1;
 			}
 			// Refreshes the list box so it shows the user values after the step.
 			UserEntryTools.UpdateUserValues(userValueListBox);
@@ -183,6 +189,9 @@ namespace JalroRen
 					string.Format("{0} * {1} = {2}",
 						UserEntryTools.UserInteger, e.Value, UserEntryTools.UserInteger * e.Value);
 				AddEvent("\t" + product);
+
+				UserEntryTools.UserInteger *= (int)e.Value;
+				userValueListBox.SelectedIndex = 0;
 			}
 			else // floating point
 			{
@@ -190,6 +199,9 @@ namespace JalroRen
 					string.Format("{0} * {1} = {2}",
 						UserEntryTools.UserReal, e.Value, UserEntryTools.UserReal * e.Value);
 				AddEvent("\t" + product);
+
+				UserEntryTools.UserReal *= e.Value;
+				userValueListBox.SelectedIndex = 1;
 			}
 			UserEntryTools.UpdateUserValues(userValueListBox);
 		}
@@ -276,6 +288,9 @@ namespace JalroRen
 					string.Format("{0} / {1} = {2}",
 						UserEntryTools.UserInteger, e.Value, UserEntryTools.UserInteger / e.Value);
 				AddEvent("\t" + quotient);
+
+				UserEntryTools.UserInteger /= (int)e.Value;
+				userValueListBox.SelectedIndex = 0;
 			}
 			else // floating point
 			{
@@ -283,6 +298,9 @@ namespace JalroRen
 					string.Format("{0} / {1} = {2}",
 						UserEntryTools.UserReal, e.Value, UserEntryTools.UserReal / e.Value);
 				AddEvent("\t" + quotient);
+
+				UserEntryTools.UserReal /= e.Value;
+				userValueListBox.SelectedIndex = 1;
 			}
 			UserEntryTools.UpdateUserValues(userValueListBox);
 		}

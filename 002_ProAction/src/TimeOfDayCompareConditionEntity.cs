@@ -42,7 +42,7 @@ namespace ProAction
                 if (hour > 12)
                     hour -= 12;
 
-                return (string.Format("{0:00}:{1:00} {2}", hour, targetTime.Minute, (targetTime.ToLongTimeString().Contains("AM") ? "AM" : "PM")));
+                return (string.Format("{0:00}:{1:00} {2}", hour, targetTime.Minute, (targetTime.Hour < 12 ? "AM" : "PM")));
             }
             set
             {
