@@ -195,4 +195,76 @@ public class KernelTests
         Assert.True(limit.HasExpired());
         File.Delete(path);
     }
+
+    // Runs one step holding the condition and tells which of its lists ran.
+    static bool Holds(EntityBase condition)
+    {
+        StepEntity step = Step(true, new[] { condition }, new IncrementRegisterActionEntity(1, ""));
+        step.FalseActionList.Add(new DecrementRegisterActionEntity(1, ""));
+        MITEZAKernel kernel = Load(new List<StepEntity> { step });
+        List<bool> ran = new List<bool>();
+        kernel.GetActionInterface().IncrementRegisterEvent += (s, e) => ran.Add(true);
+        kernel.GetActionInterface().DecrementRegisterEvent += (s, e) => ran.Add(false);
+        Run(kernel, () => ran.Count > 0);
+        return ran[0];
+    }
+
+    static WeightCompareConditionEntity Weight(string mode, string trip, float weight, float band, string preact, float preactValue)
+    {
+        return new WeightCompareConditionEntity("SCALE1", weight, mode, trip, band, preact, preactValue, "");
+    }
+
+    [Fact]
+    public void WeightTripsAndPreactModesCompareTheRightWeight()
+    {
+        ScaleInfo.CurrentMode = Mode.NetMode;
+        ScaleInfo.TareWeight = 20f;
+        ScaleInfo.CurrentWeight = 100f;
+
+        // HIGHER and LOWER include the target; GROSS adds the tare back in net mode.
+        Assert.True(Holds(Weight("NET", "HIGHER", 100f, 0f, "OFF", 0f)));
+        Assert.True(Holds(Weight("GROSS", "LOWER", 120f, 0f, "OFF", 0f)));
+        Assert.False(Holds(Weight("GROSS", "LOWER", 119f, 0f, "OFF", 0f)));
+        // The bands exclude their edges.
+        Assert.True(Holds(Weight("NET", "INBAND", 104f, 5f, "OFF", 0f)));
+        Assert.False(Holds(Weight("NET", "INBAND", 105f, 5f, "OFF", 0f)));
+        Assert.True(Holds(Weight("NET", "OUTBAND", 106f, 5f, "OFF", 0f)));
+        // Preact ON trips early by the preact value; FLOW compares the rate of change.
+        Assert.False(Holds(Weight("NET", "HIGHER", 100f, 0f, "ON", 1f)));
+        Assert.True(Holds(Weight("NET", "LOWER", 0f, 0f, "FLOW", 0f)));
+        Assert.False(Holds(Weight("NET", "NONE", 0f, 0f, "OFF", 0f)));
+        ScaleInfo.CurrentMode = Mode.GrossMode;
+        ScaleInfo.TareWeight = 0f;
+    }
+
+    [Fact]
+    public void TimeOfDayWindowOpensAtTheTargetAndClosesAfterTheDuration()
+    {
+        DateTime minute = DateTime.Today.AddHours(DateTime.Now.Hour).AddMinutes(DateTime.Now.Minute);
+
+        Assert.True(Holds(new TimeOfDayCompareConditionEntity(minute, 120, "")));
+        Assert.False(Holds(new TimeOfDayCompareConditionEntity(minute.AddMinutes(-3), 60, "")));
+        Assert.False(Holds(new TimeOfDayCompareConditionEntity(minute.AddMinutes(3), 600, "")));
+    }
+
+    [Fact]
+    public void DBFieldConditionComparesTheUserValueOfTheFieldsType()
+    {
+        DataGridView grid = new DataGridView();
+        grid.Columns.Add("ID", "ID");
+        grid.Columns.Add("NAME", "NAME");
+        grid.Rows.Add("5", "BOLT");
+        DatabaseData.SchemaList = new List<DatabaseSchema> { new DatabaseSchema(1, "T1", 10, 0, "On-Board Memory",
+            new List<DatabaseField> { new DatabaseField(1, "ID", "integer", 4), new DatabaseField(2, "NAME", "string", 8) }) };
+        DatabaseData.SetDatabaseRowData(new[] { grid.Rows[0] }, 0);
+        DatabaseData.CurrentTable = 1;
+        DatabaseData.CurrentRecord = 1;
+        UserEntryTools.UserInteger = 5;
+        UserEntryTools.UserString = "NUT";
+
+        Assert.True(Holds(new DBFieldConditionEntity(1, "")));
+        Assert.False(Holds(new DBFieldConditionEntity(2, "")));
+        Assert.True(Holds(new DBRecordConditionEntity("")));
+        Assert.True(Holds(new UserEntryConditionEntity("")));
+    }
 }
