@@ -1,0 +1,106 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using ProAction;
+using Xunit;
+
+/// <summary>
+/// PrintTextDocument printed to a preview, with CUPS's PDF printer as the default printer.
+/// </summary>
+public class PrintTextDocumentTests
+{
+    static string Lines(int count, int length)
+    {
+        StringBuilder text = new StringBuilder();
+        for (int i = 1; i <= count; i++) text.Append(("Line " + i + " ").PadRight(length, 'x')).Append("\r\n");
+        return text.ToString();
+    }
+
+    static PreviewPageInfo[] Preview(PrintTextDocument document)
+    {
+        PreviewPrintController preview = new PreviewPrintController();
+        document.PrintController = preview;
+        document.Print();
+        return preview.GetPreviewPageInfo();
+    }
+
+    static int Pages(string text, PrintTextMode mode)
+    {
+        using (PrintTextDocument document = new PrintTextDocument(text, 0, text.Length))
+        {
+            document.PrintMode = mode;
+            return Preview(document).Length;
+        }
+    }
+
+    [Fact]
+    public void ALongTextGivesThePagesItNeedsFromAFileAndFromAString()
+    {
+        string text = Lines(150, 10);
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, text);
+
+        int fromString = Pages(text, PrintTextMode.WrapText);
+        using (PrintTextDocument document = new PrintTextDocument(path))
+            Assert.Equal(fromString, Preview(document).Length);
+        Assert.Equal(1, Pages(Lines(20, 10), PrintTextMode.WrapText));
+        Assert.InRange(fromString, 2, 4);
+        File.Delete(path);
+    }
+
+    [Fact]
+    public void LongLinesWrapAreCutOrGoOnAsABanner()
+    {
+        string text = Lines(40, 600);
+
+        int truncated = Pages(text, PrintTextMode.Truncate);
+        Assert.Equal(1, truncated);
+        Assert.True(Pages(text, PrintTextMode.WrapText) > 2);
+        Assert.Equal(Pages(text, PrintTextMode.WrapText), Pages(text, PrintTextMode.Continuous));
+        Assert.True(Pages(text, PrintTextMode.BannerLike) > 2);
+    }
+
+    static string Expand(PrintTextDocument document, string template, out StringAlignment alignment)
+    {
+        object[] args = { template, new StringFormat() };
+        string text = (string)typeof(PrintTextDocument).GetMethod("MakeHeaderFooterString", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(document, args);
+        alignment = ((StringFormat)args[1]).Alignment;
+        return text;
+    }
+
+    // Dark pixels in the band just below the text area, where the footer goes.
+    static int FooterInk(Image page, PageSettings settings)
+    {
+        Bitmap bitmap = new Bitmap(page);
+        int bottom = bitmap.Height * (settings.PaperSize.Height - settings.Margins.Bottom) / settings.PaperSize.Height;
+        int ink = 0;
+        for (int y = bottom; y < bottom + 35 && y < bitmap.Height; y++)
+            for (int x = 0; x < bitmap.Width; x++)
+                if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f) ink++;
+        return ink;
+    }
+
+    [Fact]
+    public void HeaderAndFooterTemplatesPrintWhenAsked()
+    {
+        using (PrintTextDocument document = new PrintTextDocument("short text", 0, 10))
+        {
+            document.DocumentName = "report.txt";
+            StringAlignment alignment;
+            Assert.Equal("report.txt " + DateTime.Now.ToString("yyyy"), Expand(document, "&c&n %yyyy", out alignment));
+            Assert.Equal(StringAlignment.Center, alignment);
+            Assert.Equal("Page 1", Expand(document, "&rPage &p", out alignment));
+            Assert.Equal(StringAlignment.Far, alignment);
+            Assert.Equal("left", Expand(document, "&lleft%", out alignment));
+            Assert.Equal(StringAlignment.Near, alignment);
+
+            Assert.Equal(0, FooterInk(Preview(document)[0].Image, document.DefaultPageSettings));
+            document.PrintFooter = true;
+            Assert.True(FooterInk(Preview(document)[0].Image, document.DefaultPageSettings) > 0);
+        }
+    }
+}
