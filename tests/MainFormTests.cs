@@ -277,6 +277,17 @@ public class MainFormTests : IDisposable
         Assert.Equal("Table Data (2 Records)", Get<Label>(form, "databaseDataLabel").Text);
         Assert.Equal("NUT", DatabaseData.GetDatabaseRowData(1)[1].Cells[1].Value);
         Assert.Equal(new List<string> { "1|BOLT", "2|NUT" }, Call(form, "GetDataRowsForExport"));
+
+        // Get record moves through the table and keeps each table's current record.
+        Call(form, "GetDatabaseRecord", new GetDatabaseRecordEventArgs(0, 2, "LAST"));
+        Assert.Equal(2, DatabaseData.CurrentRecord);
+        Call(form, "GetDatabaseRecord", new GetDatabaseRecordEventArgs(0, 2, "PREVIOUS"));
+        Call(form, "GetDatabaseRecord", new GetDatabaseRecordEventArgs(0, 2, "CURRENT"));
+        Assert.Equal(1, DatabaseData.CurrentRecord);
+        DatabaseData.CurrentTable = 8;
+        DatabaseData.CurrentRecord = 3;
+        Assert.Equal(3, DatabaseData.GetCurrentTrackedIndex(8));
+        Assert.Equal(1, DatabaseData.GetCurrentTrackedIndex(2));
     }
 
     [Fact]

@@ -201,12 +201,12 @@ namespace JalroRen
             get { return currentRecord; }
             set 
             { 
-                // CurrentTable must already be 0 to 7; while it is still -1 this line throws
-                // IndexOutOfRangeException.
+                // CurrentTable, 1-based like every caller's table number, must already be 1 to 8;
+                // while it is still -1 this line throws IndexOutOfRangeException.
                 currentRecord = value;
 
                 // Updating the record also updates the current tracked index.
-                currentTrackedIndex[currentTable] = value;
+                currentTrackedIndex[currentTable - 1] = value;
             }
         }
 
@@ -214,11 +214,11 @@ namespace JalroRen
         static public int GetCurrentTrackedIndex( int table )
         {
             // Verify the table number is valid.
-            if ( table < 0 || table > 7 )
+            if ( table < 1 || table > 8 )
                 return -1;
 
             // Return the tracked index to the record.
-            return currentTrackedIndex[table];
+            return currentTrackedIndex[table - 1];
         }
         #endregion // methods
     }
