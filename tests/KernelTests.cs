@@ -56,9 +56,11 @@ public class KernelTests
         kernel.GetActionInterface().DecrementRegisterEvent += (s, e) => log.Add("false " + e.RegisterNumber);
 
         kernel.Start();
-        Thread.Sleep(100);
+        Stopwatch watch = Stopwatch.StartNew();
+        while (log.Count == 0 && watch.ElapsedMilliseconds < 2000) Thread.Sleep(5);
         // Slot 1 moves input 1 to relay 9.
         DigitalIOManager.SetRelay(9, true);
+        while (log.Count == 1 && watch.ElapsedMilliseconds < 4000) Thread.Sleep(5);
         Thread.Sleep(100);
         kernel.Stop();
 
