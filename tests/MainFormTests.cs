@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using JalroRen;
@@ -116,7 +117,7 @@ public class MainFormTests : IDisposable
         Assert.Equal("Loaded", Get<TextBox>(form, "programStatusTextBox").Text);
 
         Call(form, "OpenDBEFile", SchemaFile());
-        Assert.Equal(new object[] { "Truck", "PARTS" }, new List<object>(Get<ListBox>(form, "databaseTableListBox").Items.Cast()).ToArray());
+        Assert.Equal(new object[] { "Truck", "PARTS" }, Get<ListBox>(form, "databaseTableListBox").Items.Cast<object>().ToArray());
         Assert.Equal("DESC", Get<DataGridView>(form, "dataGridView").Columns[1].Name);
 
         string rev = Path.Combine(Folder, "indicator.rev");
@@ -359,10 +360,3 @@ public class MainFormTests : IDisposable
     }
 }
 
-static class ListBoxItems
-{
-    public static IEnumerable<object> Cast(this ListBox.ObjectCollection items)
-    {
-        foreach (object item in items) yield return item;
-    }
-}
