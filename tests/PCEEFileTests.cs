@@ -64,6 +64,13 @@ public class PCEEFileTests
         Assert.Equal("USER_SETNUMTAG,3,REAL,8,2", second.PauseActionList[0].GetSerialCommand());
     }
 
+    [Fact]
+    public void MorningTimeAndDigitalInputCaptureCommands()
+    {
+        Assert.Equal("TOD,09:15A,00:01:30", new TimeOfDayCompareConditionEntity(new DateTime(2026, 1, 1, 9, 15, 0), 90, "").GetSerialCommand());
+        Assert.Equal("DB_CAPTURE,2,DIGIN,SLOT1,BIT4", new DBCaptureActionEntity(2, "DIGIN", "", 0, 1, 4, "").GetSerialCommand());
+    }
+
     static DatabaseSchema Schema()
     {
         return new DatabaseSchema(2, "PARTS", 100, 0, "Slot 1 Memory Card", new List<DatabaseField> {
@@ -124,6 +131,10 @@ public class PCEEFileTests
         settings.Read().SelectSingleNode("/profile/a").InnerText = "2";
         settings.Write(settings.Read());
         Assert.Equal("1", new Settings(path).Read().SelectSingleNode("/profile/a").InnerText);
+        // Closing the buffer writes what was saved while buffering and ends the buffering.
+        buffer.Close();
+        Assert.False(settings.Buffering);
+        Assert.Equal("2", new Settings(path).Read().SelectSingleNode("/profile/a").InnerText);
 
         List<string> events = new List<string>();
         settings.Changing += (s, e) => { events.Add("changing " + e.Entry); e.Cancel = events.Count == 1; };

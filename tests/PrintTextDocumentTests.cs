@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using ProAction;
@@ -70,6 +71,36 @@ public class PrintTextDocumentTests
             .Invoke(document, args);
         alignment = ((StringFormat)args[1]).Alignment;
         return text;
+    }
+
+    [Fact]
+    public void AWrappedLineKeepsEveryLetterAndTheDefaultHeaderNamesTheFile()
+    {
+        string text = string.Join(" ", Enumerable.Range(1, 60).Select(i => "word" + i));
+        string path = Path.Combine(Path.GetTempPath(), "wrapped.txt");
+        File.WriteAllText(path, text);
+        using (PrintTextDocument document = new PrintTextDocument(path))
+        using (Bitmap page = new Bitmap(400, 100))
+        using (Graphics gfx = Graphics.FromImage(page))
+        {
+            StringAlignment alignment;
+            Assert.Equal("wrapped.txt", Expand(document, document.Header, out alignment));
+
+            MethodInfo drawTextLine = typeof(PrintTextDocument).GetMethod("DrawTextLine", BindingFlags.NonPublic | BindingFlags.Instance);
+            RectangleF line = new RectangleF(0, 0, 300, document.PrintFont.GetHeight(gfx));
+            string rest = text, drawn = "";
+            for (int i = 0; i < 60 && rest.Length > 0; i++)
+            {
+                // What a line hands on is all that it did not draw, so the part before it fits the line.
+                string next = (string)drawTextLine.Invoke(document, new object[] { gfx, rest, line });
+                string part = rest.Substring(0, rest.Length - next.Length).Trim();
+                Assert.True(gfx.MeasureString(part, document.PrintFont).Width <= line.Width, part);
+                drawn += " " + part;
+                rest = next;
+            }
+            Assert.Equal(text.Split(' '), drawn.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+        File.Delete(path);
     }
 
     // Dark pixels in the band just below the text area, where the footer goes.

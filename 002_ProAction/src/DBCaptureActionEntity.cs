@@ -192,8 +192,8 @@ namespace ProAction
 
 		/// <summary>
 		/// The third argument depends on the type: the scale name, the resource index, or
-		/// SLOTn,BITm. For example, field 2 with DIGITALINPUT, slot 1 and bit 4 gives
-		/// "DB_CAPTURE,2,DIGITALINPUT,SLOT1,BIT4". An unlisted type ends with a bare trailing
+		/// SLOTn,BITm. For example, field 2 with DIGIN, slot 1 and bit 4 gives
+		/// "DB_CAPTURE,2,DIGIN,SLOT1,BIT4". An unlisted type ends with a bare trailing
 		/// comma.
 		/// </summary>
 		public override String GetSerialCommand()
@@ -217,7 +217,7 @@ namespace ProAction
 				}
 				else
 				{
-					if (this.CaptureType == "DIGITALINPUT")
+					if (this.CaptureType == "DIGIN")
 					{
 						strReturn += "SLOT" + this.Slot.ToString(CultureInfo.InvariantCulture) +
 							",BIT" + this.Bit.ToString(CultureInfo.InvariantCulture);

@@ -324,6 +324,7 @@ namespace ProAction
 				throw new ArgumentNullException("path");
 			}
 			_path = path;
+			DocumentName = Path.GetFileName(path);
 			Initialize();
 		}	
 
@@ -777,41 +778,8 @@ namespace ProAction
 			gfx.MeasureString(text, _printFont, rectangle.Size, 
 				format, out charsFittedInBounds, out linesFitted);
 			
-			// substracts the string which doesn't fit to the label bounds
-			string textToPrint = text.Substring(0, charsFittedInBounds);
-		
-			// If measured string ends with a space and the 
-			// charsFittedInBounds is not equal total symbols count then 
-			// symbols at the end of the string must be trimmed.
-			// Otherwise the string will not be justified correctly
-			// For example the "Save. Print. Send." string measured in 
-			// Microsoft Sans Serif 8.25 points font (label) 
-			// will be "Save. Print. Send. <space>". But it must be 
-			// "Save. Print. Send." only to be justified properly
-			if(textToPrint.EndsWith(" ")  && charsFittedInBounds < text.Length)
-			{
-				// Trims the trailing spaces
-				textToPrint = textToPrint.TrimEnd(' ');
-				// Measures the string to print once again but in TrimStart mode
-				SizeF textSize = gfx.MeasureString(textToPrint, _printFont, rectangle.Size, 
-					format, out charsFittedInBounds, out linesFitted);
-			
-				string spaces = string.Empty;
-				//Adds the needed count of spaces for make the string width maximal to the bounds
-				while(textSize.Width <= rectangle.Width)
-				{
-					spaces = spaces + " ";
-					// Measuring at a point leaves the width unbounded. This lets the width grow
-					// past the rectangle, which ends the loop.
-					textSize = gfx.MeasureString(textToPrint + spaces, _printFont, new PointF(0, 0), 
-						format);
-				}
-			
-				// if textSize.Width is greater then the rectangle.Width
-				// then substract the last space
-				charsFittedInBounds = charsFittedInBounds + spaces.Length - 
-					(textSize.Width > rectangle.Width ? 1 : 0);
-			} 
+			// The count takes in the spaces after the last word that fits, so the remainder
+			// starts at the next word.
 			return charsFittedInBounds;
 		}
 

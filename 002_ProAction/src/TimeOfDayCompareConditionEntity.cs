@@ -124,7 +124,7 @@ namespace ProAction
             if (hour > 12)
                 hour -= 12;
 
-            string tod = string.Format("{0:00}:{1:00}{2}", hour, targetTime.Minute, (targetTime.ToLongTimeString().Contains("AM") ? "A" : "P"));
+            string tod = string.Format("{0:00}:{1:00}{2}", hour, targetTime.Minute, (targetTime.Hour < 12 ? "A" : "P"));
 
             int hrs, mins, secs;
             Utilities.SecondsToHMS(Duration, out hrs, out mins, out secs);

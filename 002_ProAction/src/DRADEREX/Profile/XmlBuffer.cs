@@ -39,5 +39,24 @@ namespace DRADEREX.Profile
 		{
 			get {return m_doc;}
 		}
+
+		/// <summary>
+		/// Writes the buffered document to the profile's file if a save was made while buffering.
+		/// </summary>
+		public void Flush()
+		{
+			if(!m_needsFlushing) return;
+			m_doc.Save(m_profile.Name);
+			m_needsFlushing = false;
+		}
+
+		/// <summary>
+		/// Flushes the buffer and ends the profile's buffering.
+		/// </summary>
+		public void Close()
+		{
+			Flush();
+			m_profile.m_buffer = null;
+		}
 	}
 }
