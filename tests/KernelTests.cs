@@ -221,7 +221,7 @@ public class KernelTests
     {
         ScaleInfo.CurrentMode = Mode.NetMode;
         ScaleInfo.TareWeight = 20f;
-        ScaleInfo.CurrentWeight = 100f;
+        for (int i = 0; i < 10; i++) ScaleInfo.CurrentWeight = 100f;
 
         // HIGHER and LOWER include the target; GROSS adds the tare back in net mode.
         Assert.True(Holds(Weight("NET", "HIGHER", 100f, 0f, "OFF", 0f)));
@@ -237,6 +237,18 @@ public class KernelTests
         Assert.False(Holds(Weight("NET", "NONE", 0f, 0f, "OFF", 0f)));
         ScaleInfo.CurrentMode = Mode.GrossMode;
         ScaleInfo.TareWeight = 0f;
+    }
+
+    [Fact]
+    public void RateOfChangeFollowsARisingWeight()
+    {
+        for (int i = 0; i < 10; i++) ScaleInfo.CurrentWeight = 0f;
+        ScaleInfo.CurrentWeight = 50f;
+
+        // The oldest sample minus the newest, halved: a rising weight gives a negative rate.
+        Assert.Equal(-25f, ScaleInfo.GetRateOfChange());
+        Assert.True(Holds(Weight("ROC", "LOWER", -1f, 0f, "OFF", 0f)));
+        for (int i = 0; i < 10; i++) ScaleInfo.CurrentWeight = 0f;
     }
 
     [Fact]

@@ -113,15 +113,15 @@ namespace JalroRen
         }
         public static float GetRateOfChange()
         { 
-            // The history never holds more than 9 samples after a write, so this returns 0.
-            if(weightHistoryQueue.Count < 10)
+            // The history holds up to 9 samples after a write; with none there is no change.
+            if(weightHistoryQueue.Count == 0)
             {
                 return 0F;
             }
             float[] currentValues = weightHistoryQueue.ToArray();
             // The result is the oldest sample minus the newest, halved, so a rising weight gives a
             // negative value.
-            float diff = currentValues[0] - currentValues[9];
+            float diff = currentValues[0] - currentValues[currentValues.Length - 1];
             return diff / 2F;
         }
     }
