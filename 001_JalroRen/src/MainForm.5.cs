@@ -380,7 +380,10 @@ namespace JalroRen
         private void UpdateDataGrid()
         {
             // Clearing the columns also clears every row, so this must run before LoadData and
-            // after StoreData.
+            // after StoreData. The rows are cleared first: under Mono, clearing the columns of a
+            // grid that holds rows loses the new-row placeholder, and the next row added takes
+            // its place.
+            dataGridView.Rows.Clear();
             dataGridView.Columns.Clear();
 
             DatabaseSchema schema = DatabaseData.SchemaList[databaseTableListBox.SelectedIndex];
