@@ -59,15 +59,15 @@ public class MainFormTests : IDisposable
         while (!done() && watch.ElapsedMilliseconds < 3000) Application.DoEvents();
     }
 
-    // Answers the next dialog that opens over the main window.
-    static Timer Answer(Action<Form> answer)
+    // Answers the next dialog that opens over the main window (and over the form given).
+    static Timer Answer(Action<Form> answer, Form over = null)
     {
         Timer timer = new Timer { Interval = 50 };
         timer.Tick += (s, e) =>
         {
             foreach (Form open in Application.OpenForms)
             {
-                if (open is MainForm || !open.Visible) continue;
+                if (open is MainForm || open == over || !open.Visible) continue;
                 timer.Stop();
                 answer(open);
                 return;
@@ -93,11 +93,11 @@ public class MainFormTests : IDisposable
         return path;
     }
 
-    static string SchemaFile()
+    static string SchemaFile(params string[] tables)
     {
         string path = Path.Combine(Folder, Guid.NewGuid() + ".DBE");
-        new DatabaseFile().SaveFile(path, new List<DatabaseSchema> { new DatabaseSchema(1, "PARTS", 100, 0, "On-Board Memory",
-            new List<DatabaseField> { new DatabaseField(1, "ID", "integer", 4), new DatabaseField(2, "DESC", "string", 20) }) });
+        new DatabaseFile().SaveFile(path, tables.Select((name, i) => new DatabaseSchema(i + 1, name, 100, 0, "On-Board Memory",
+            new List<DatabaseField> { new DatabaseField(1, "ID", "integer", 4), new DatabaseField(2, "DESC", "string", 20) })).ToList());
         return path;
     }
 
@@ -116,7 +116,7 @@ public class MainFormTests : IDisposable
         Assert.Equal("Increment Register", Get<ListView>(form, "trueActionsListView").Items[0].Text);
         Assert.Equal("Loaded", Get<TextBox>(form, "programStatusTextBox").Text);
 
-        Call(form, "OpenDBEFile", SchemaFile());
+        Call(form, "OpenDBEFile", SchemaFile("PARTS"));
         Assert.Equal(new object[] { "Truck", "PARTS" }, Get<ListBox>(form, "databaseTableListBox").Items.Cast<object>().ToArray());
         Assert.Equal("DESC", Get<DataGridView>(form, "dataGridView").Columns[1].Name);
 
@@ -135,7 +135,34 @@ public class MainFormTests : IDisposable
         Assert.Equal("PUMP", imported.GetRelayName(9));
         Assert.Equal("<G>", imported.GrossFormat);
         Assert.Equal(Units.kg, ScaleInfo.CurrentUnits);
+        Assert.Equal("kg", Get<Label>(form, "unitsLabel").Text);
         ScaleInfo.CurrentUnits = Units.lb;
+    }
+
+    [Fact]
+    public void ARelativeFileArgumentOpensAsItsFullPathDoes()
+    {
+        OptionSettings settings = new OptionSettings();
+        settings.UnitID = "8";
+        settings.Save(Path.Combine(Folder, "site.MITEZASim"));
+        string directory = Environment.CurrentDirectory;
+        Environment.CurrentDirectory = Folder;
+        JalroRen.Program.openFileName = "site.MITEZASim";
+        try
+        {
+            using (MainForm next = new MainForm())
+            {
+                next.Show();
+                Application.DoEvents();
+                Assert.Equal("MITEZA Simulator - site", next.Text);
+                Assert.Equal("8", Get<OptionSettings>(next, "optionSettings").UnitID);
+                next.Close();
+            }
+        }
+        finally
+        {
+            Environment.CurrentDirectory = directory;
+        }
     }
 
     [Fact]
@@ -268,9 +295,42 @@ public class MainFormTests : IDisposable
     }
 
     [Fact]
+    public void CapturedDigitalInputIsTheOneThatSlotAndBitName()
+    {
+        DigitalIOManager.SetRelay(2, true);
+        Call(form, "GetCapturedValue", new GetCapturedValueEventArgs("DIGIN", "", 5, 0, 2));
+        Assert.Equal(1, UserEntryTools.UserInteger);
+        // Slot 1 moves bit 2 to input 10, which is off.
+        Call(form, "GetCapturedValue", new GetCapturedValueEventArgs("DIGIN", "", 2, 1, 2));
+        Assert.Equal(0, UserEntryTools.UserInteger);
+        DigitalIOManager.InitializeRelays();
+    }
+
+    [Fact]
+    public void RowsImportedIntoTwoTablesStayWhenSwitchingBetweenThem()
+    {
+        Call(form, "OpenDBEFile", SchemaFile("PARTS", "LOG"));
+        // Shown on its tab, the grid has a current cell, as a user sees it.
+        Get<TabControl>(form, "activityTabControl").SelectedIndex = 2;
+        ListBox tables = Get<ListBox>(form, "databaseTableListBox");
+        string parts = Path.Combine(Folder, "parts.txt"), log = Path.Combine(Folder, "log.txt");
+        File.WriteAllLines(parts, new[] { "1|first", "2|second", "3|third" });
+        File.WriteAllLines(log, new[] { "7|start", "8|stop" });
+
+        Call(form, "ImportDatabaseFile", new OpenFileDialog { FileName = parts });
+        tables.SelectedIndex = 2;
+        Call(form, "ImportDatabaseFile", new OpenFileDialog { FileName = log });
+        tables.SelectedIndex = 1;
+        Assert.Equal(new List<string> { "1|first", "2|second", "3|third" }, Call(form, "GetDataRowsForExport"));
+        tables.SelectedIndex = 2;
+        Assert.Equal(new List<string> { "7|start", "8|stop" }, Call(form, "GetDataRowsForExport"));
+        Assert.Equal("Table Data (2 Records)", Get<Label>(form, "databaseDataLabel").Text);
+    }
+
+    [Fact]
     public void DatabaseGridImportsAndExportsRows()
     {
-        Call(form, "OpenDBEFile", SchemaFile());
+        Call(form, "OpenDBEFile", SchemaFile("PARTS"));
         string import = Path.Combine(Folder, "rows.txt");
         File.WriteAllLines(import, new[] { "1|BOLT", "2|NUT" });
         Call(form, "ImportDatabaseFile", new OpenFileDialog { FileName = import });
@@ -341,6 +401,29 @@ public class MainFormTests : IDisposable
         OptionSettings read = new OptionSettings(path);
         Assert.Equal("12", read.UnitID);
         Assert.Equal("VALVE", read.GetRelayName(4));
+    }
+
+    [Fact]
+    public void OptionsCancelledAfterAFailedOkKeepNoChange()
+    {
+        string error = null;
+        Answer(f =>
+        {
+            DataGridView grid = (DataGridView)f.Controls[0];
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                if ((string)row.Cells[0].Value == "UnitID") row.Cells[1].Value = "77";
+                if ((string)row.Cells[0].Value == "MaximumWeight") row.Cells[1].Value = "abc";
+            }
+            Answer(box => { error = Texts(box); box.Close(); }, f);
+            ((Button)f.Controls[1]).PerformClick();
+            ((Button)f.Controls[2]).PerformClick();
+        });
+        Get<ToolStripMenuItem>(form, "toolsOptionsToolStripMenuItem").PerformClick();
+
+        Assert.Contains("Invalid Value", error);
+        Assert.Equal("1", Get<OptionSettings>(form, "optionSettings").UnitID);
+        Assert.False(form.Text.EndsWith("*"));
     }
 
     [Fact]

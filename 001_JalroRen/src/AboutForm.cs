@@ -29,12 +29,12 @@ namespace JalroRen
             // 
             this.productLabel.Location = new Point(12, 12);
             this.productLabel.Name = "productLabel";
-            this.productLabel.Size = new Size(260, 40);
+            this.productLabel.Size = new Size(440, 40);
             // 
             // okButton
             // 
             this.okButton.DialogResult = DialogResult.OK;
-            this.okButton.Location = new Point(197, 60);
+            this.okButton.Location = new Point(377, 60);
             this.okButton.Name = "okButton";
             this.okButton.Size = new Size(75, 23);
             this.okButton.TabIndex = 0;
@@ -44,7 +44,7 @@ namespace JalroRen
             // 
             this.AcceptButton = this.okButton;
             this.CancelButton = this.okButton;
-            this.ClientSize = new Size(284, 95);
+            this.ClientSize = new Size(464, 95);
             this.Controls.Add(this.productLabel);
             this.Controls.Add(this.okButton);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -667,6 +667,7 @@ namespace JalroRen
             optionSettings.CountBy = GetCountBy(revSettings);
 
             ScaleInfo.CurrentUnits = (revSettings["SC.PRI.UNITS#1"] == "KG") ? Units.kg : Units.lb;
+            unitsLabel.Text = ScaleInfo.UnitsString;
 
             #region User Keys
             // There could be up to 10 user keys 
@@ -1104,6 +1105,7 @@ namespace JalroRen
         {
             configurationFilename = String.Empty;
             optionSettings = new OptionSettings();
+            this.Text = Application.ProductName;
         }
 
         private void fileExitToolStripMenuItem_Click(object sender, EventArgs e)

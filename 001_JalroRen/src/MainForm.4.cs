@@ -221,8 +221,9 @@ namespace JalroRen {
                 UserEntryTools.UserString = now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
             } else if (e.CaptureType == "DIGIN") {
                 AddEvent("\tGet Captured Value: " + e.CaptureType + ", Digital Input Slot: " + e.Slot.ToString() + ", Digital Input: " + e.Bit.ToString());
-                // The log shows Slot and Bit, but the relay state is looked up by Index.
-                UserEntryTools.UserInteger = DigitalIOManager.IsRelayOn(e.Index) ? 1 : 0;
+                // Slot and Bit name the input as ConditionEngine numbers it: a slot above zero
+                // moves the bit up by 8.
+                UserEntryTools.UserInteger = DigitalIOManager.IsRelayOn(e.Bit + (e.Slot > 0 ? DigitalIOManager.MaxLEDs / 4 : 0)) ? 1 : 0;
             } else if (e.CaptureType == "TIMER") {
                 AddEvent("\tGet Captured Value: " + e.CaptureType + ", Timer Number: " + e.Index.ToString());
                 UserEntryTools.UserInteger = TimerManager.IsTimerRunning(e.Index) ? 1 : 0;

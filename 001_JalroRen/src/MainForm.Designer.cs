@@ -430,9 +430,12 @@ namespace JalroRen
             // 
             // mainStatusStrip
             // 
-            this.mainStatusStrip.Location = new System.Drawing.Point(0, 738);
+            // As high as the tool strip, so that the indicator view, which places the display
+            // panel below the menu at this strip's height, leaves the tool strip in sight.
+            this.mainStatusStrip.AutoSize = false;
+            this.mainStatusStrip.Location = new System.Drawing.Point(0, 735);
             this.mainStatusStrip.Name = "mainStatusStrip";
-            this.mainStatusStrip.Size = new System.Drawing.Size(1000, 22);
+            this.mainStatusStrip.Size = new System.Drawing.Size(1000, 25);
             this.mainStatusStrip.TabIndex = 2;
             // 
             // stepsLabel
@@ -844,7 +847,7 @@ namespace JalroRen
             this.displayPanel.Controls.Add(this.programStatusLabel);
             this.displayPanel.Controls.Add(this.programStatusTextBox);
             this.displayPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.displayPanel.Location = new System.Drawing.Point(0, 408);
+            this.displayPanel.Location = new System.Drawing.Point(0, 405);
             this.displayPanel.Name = "displayPanel";
             this.displayPanel.Size = new System.Drawing.Size(1000, 250);
             this.displayPanel.TabIndex = 8;
@@ -942,46 +945,46 @@ namespace JalroRen
             // 
             // label3
             // 
-            this.label3.Location = new System.Drawing.Point(560, 10);
+            this.label3.Location = new System.Drawing.Point(552, 6);
             this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(120, 14);
+            this.label3.Size = new System.Drawing.Size(80, 28);
             this.label3.Text = "Scale 1 Weight";
             // 
             // scale1NumericUpDown
             // 
-            this.scale1NumericUpDown.Location = new System.Drawing.Point(560, 28);
+            this.scale1NumericUpDown.Location = new System.Drawing.Point(552, 36);
             this.scale1NumericUpDown.Name = "scale1NumericUpDown";
-            this.scale1NumericUpDown.Size = new System.Drawing.Size(150, 20);
+            this.scale1NumericUpDown.Size = new System.Drawing.Size(80, 20);
             this.scale1NumericUpDown.TabIndex = 1;
             // 
             // mitezaStatusLabel
             // 
-            this.mitezaStatusLabel.Location = new System.Drawing.Point(560, 64);
+            this.mitezaStatusLabel.Location = new System.Drawing.Point(552, 66);
             this.mitezaStatusLabel.Name = "mitezaStatusLabel";
-            this.mitezaStatusLabel.Size = new System.Drawing.Size(120, 14);
+            this.mitezaStatusLabel.Size = new System.Drawing.Size(80, 28);
             this.mitezaStatusLabel.Text = "MITEZA Status";
             // 
             // mitezaStatusTextBox
             // 
-            this.mitezaStatusTextBox.Location = new System.Drawing.Point(560, 82);
+            this.mitezaStatusTextBox.Location = new System.Drawing.Point(552, 96);
             this.mitezaStatusTextBox.Name = "mitezaStatusTextBox";
-            this.mitezaStatusTextBox.Size = new System.Drawing.Size(150, 20);
+            this.mitezaStatusTextBox.Size = new System.Drawing.Size(80, 20);
             this.mitezaStatusTextBox.Text = "Not Running";
             this.mitezaStatusTextBox.TabIndex = 2;
             this.mitezaStatusTextBox.ReadOnly = true;
             // 
             // programStatusLabel
             // 
-            this.programStatusLabel.Location = new System.Drawing.Point(560, 114);
+            this.programStatusLabel.Location = new System.Drawing.Point(552, 126);
             this.programStatusLabel.Name = "programStatusLabel";
-            this.programStatusLabel.Size = new System.Drawing.Size(120, 14);
+            this.programStatusLabel.Size = new System.Drawing.Size(80, 28);
             this.programStatusLabel.Text = "Program Status";
             // 
             // programStatusTextBox
             // 
-            this.programStatusTextBox.Location = new System.Drawing.Point(560, 132);
+            this.programStatusTextBox.Location = new System.Drawing.Point(552, 156);
             this.programStatusTextBox.Name = "programStatusTextBox";
-            this.programStatusTextBox.Size = new System.Drawing.Size(150, 20);
+            this.programStatusTextBox.Size = new System.Drawing.Size(80, 20);
             this.programStatusTextBox.Text = "Not Loaded";
             this.programStatusTextBox.TabIndex = 3;
             this.programStatusTextBox.ReadOnly = true;
@@ -1024,7 +1027,7 @@ namespace JalroRen
             this.digitalIOPanel.Controls.Add(this.ledUserControl31);
             this.digitalIOPanel.Controls.Add(this.ledUserControl32);
             this.digitalIOPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.digitalIOPanel.Location = new System.Drawing.Point(0, 658);
+            this.digitalIOPanel.Location = new System.Drawing.Point(0, 655);
             this.digitalIOPanel.Name = "digitalIOPanel";
             this.digitalIOPanel.Size = new System.Drawing.Size(1000, 80);
             this.digitalIOPanel.TabIndex = 9;

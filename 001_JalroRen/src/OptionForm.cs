@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Reflection;
@@ -54,11 +55,13 @@ namespace JalroRen
 
         /// <summary>
         /// Writes only the changed values, so an untouched setting does not mark the settings
-        /// dirty. A value that does not convert to its setting's type keeps the form open.
+        /// dirty. A value that does not convert to its setting's type keeps the form open and
+        /// writes nothing: every value is converted before any is written.
         /// </summary>
         private void okButton_Click(object sender, EventArgs e)
         {
             settingsDataGridView.EndEdit();
+            List<Action> changes = new List<Action>();
             try
             {
                 foreach (DataGridViewRow row in settingsDataGridView.Rows)
@@ -69,16 +72,19 @@ namespace JalroRen
 
                     if (name.StartsWith(AuxiliaryFormat))
                     {
-                        optionSettings.SetAuxiliaryFormat(int.Parse(name.Substring(AuxiliaryFormat.Length)), value);
+                        int index = int.Parse(name.Substring(AuxiliaryFormat.Length));
+                        changes.Add(() => optionSettings.SetAuxiliaryFormat(index, value));
                     }
                     else if (name.StartsWith(RelayName))
                     {
-                        optionSettings.SetRelayName(int.Parse(name.Substring(RelayName.Length)), value);
+                        int index = int.Parse(name.Substring(RelayName.Length));
+                        changes.Add(() => optionSettings.SetRelayName(index, value));
                     }
                     else
                     {
                         PropertyInfo property = typeof(OptionSettings).GetProperty(name);
-                        property.SetValue(optionSettings, Convert.ChangeType(value, property.PropertyType, CultureInfo.CurrentCulture), null);
+                        object converted = Convert.ChangeType(value, property.PropertyType, CultureInfo.CurrentCulture);
+                        changes.Add(() => property.SetValue(optionSettings, converted, null));
                     }
                 }
             }
@@ -88,6 +94,7 @@ namespace JalroRen
                 return;
             }
 
+            foreach (Action change in changes) change();
             this.DialogResult = DialogResult.OK;
         }
 

@@ -93,7 +93,7 @@ namespace JalroRen
 			auxiliaryFormat = new string[MAX_AUXILIARY_FORMAT];
 			relayName = new string[MAX_RELAY];
 			this.filename = filename;
-			string directoryName = Path.GetDirectoryName(filename);
+			string directoryName = Path.GetDirectoryName(Path.GetFullPath(filename));
 			// A missing directory means no settings file can exist there yet. The directory is
 			// created so a later Save has somewhere to write, and defaults are used for now.
 			if(Directory.Exists(directoryName) == false)
