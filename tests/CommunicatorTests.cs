@@ -94,5 +94,19 @@ public class CommunicatorTests : IDisposable
         Assert.False(nobody.Open());
         Assert.Empty(nobody.UploadSteps());
         Assert.Empty(nobody.UploadDatabases());
+
+        // A device that answers no line at all gives no tables, and each read closes its connection.
+        NoReply silent = new NoReply();
+        Assert.Empty(new Communicator(silent).UploadDatabases());
+        Assert.Equal(2, silent.Closed);
+    }
+
+    class NoReply : ICommunication
+    {
+        public int Closed;
+        public bool Open() { return true; }
+        public void Close() { Closed++; }
+        public bool SendCommand(string command) { return true; }
+        public string GetSingleResponseLine() { return null; }
     }
 }

@@ -65,6 +65,13 @@ public class KernelTests
         kernel.Stop();
 
         Assert.Equal(new[] { "false 2", "true 1" }, log);
+
+        // Stopped right after it starts, the kernel still ends.
+        for (int i = 0; i < 20; i++)
+        {
+            kernel.Start();
+            Assert.True(System.Threading.Tasks.Task.Run(() => kernel.Stop()).Wait(3000));
+        }
     }
 
     [Fact]
@@ -280,5 +287,9 @@ public class KernelTests
         Assert.False(Holds(new DBFieldConditionEntity(2, "")));
         Assert.True(Holds(new DBRecordConditionEntity("")));
         Assert.True(Holds(new UserEntryConditionEntity("")));
+
+        // With no current record the field compares false.
+        DatabaseData.CurrentRecord = 0;
+        Assert.False(new ConditionEngine(new List<StepEntity>()).EvaluateConditionsList(new List<EntityBase> { new DBFieldConditionEntity(1, "") }));
     }
 }

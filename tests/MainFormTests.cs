@@ -121,9 +121,9 @@ public class MainFormTests : IDisposable
         Assert.Equal("DESC", Get<DataGridView>(form, "dataGridView").Columns[1].Name);
 
         string rev = Path.Combine(Folder, "indicator.rev");
-        File.WriteAllText(rev, "<Revolution><Config>UID=42\nSC.PRI.DECPNT#1=888.8888\nSC.PRI.DSPDIV#1=5D\nSC.GRADS#1=10000\n" +
+        File.WriteAllText(rev, "<Revolution><Config>\nUID=42\nSC.PRI.DECPNT#1=888.8888\nSC.PRI.DSPDIV#1=5D\nSC.GRADS#1=10000\n" +
             "SC.PRI.UNITS#1=KG\nSK#1=SKUD1\nSKT#1=START\nSK#2=NONE\nDIO.ALIAS.9#1=PUMP\nGFMT.FMT=&lt;G&gt;\nNFMT.FMT=&lt;N&gt;\n" +
-            "CONTACT.COMPANY=ACME\nCONTACT.ADDR1=\nCONTACT.ADDR2=\nCONTACT.NAME1=\nCONTACT.PHONE1=\nCONTACT.NAME2=\nCONTACT.PHONE2=\nCONTACT.EMAIL=</Config></Revolution>");
+            "CONTACT.COMPANY=ACME\nCONTACT.ADDR1=\nCONTACT.ADDR2=\nCONTACT.NAME1=\nCONTACT.PHONE1=\nCONTACT.NAME2=\nCONTACT.PHONE2=\nCONTACT.EMAIL=\n\n</Config></Revolution>");
         Call(form, "OpenRevolution720iFile", rev);
         OptionSettings imported = Get<OptionSettings>(form, "optionSettings");
         Assert.Equal("42", imported.UnitID);
@@ -304,6 +304,10 @@ public class MainFormTests : IDisposable
         Call(form, "GetCapturedValue", new GetCapturedValueEventArgs("DIGIN", "", 2, 1, 2));
         Assert.Equal(0, UserEntryTools.UserInteger);
         DigitalIOManager.InitializeRelays();
+
+        UserEntryTools.ClearUserDateTime();
+        Call(form, "GetCapturedValue", new GetCapturedValueEventArgs("TIMEDATE", "", 0, 0, 0));
+        Assert.StartsWith(DateTime.Now.ToShortDateString() + " ", UserEntryTools.UserDateTime);
     }
 
     [Fact]
@@ -325,6 +329,16 @@ public class MainFormTests : IDisposable
         tables.SelectedIndex = 2;
         Assert.Equal(new List<string> { "7|start", "8|stop" }, Call(form, "GetDataRowsForExport"));
         Assert.Equal("Table Data (2 Records)", Get<Label>(form, "databaseDataLabel").Text);
+
+        // Every row deleted stays deleted when the table is shown again.
+        DataGridView grid = Get<DataGridView>(form, "dataGridView");
+        grid.Rows.RemoveAt(0);
+        grid.Rows.RemoveAt(0);
+        tables.SelectedIndex = 1;
+        tables.SelectedIndex = 2;
+        Assert.Empty((List<string>)Call(form, "GetDataRowsForExport"));
+        tables.SelectedIndex = 1;
+        Assert.Equal(3, ((List<string>)Call(form, "GetDataRowsForExport")).Count);
     }
 
     [Fact]
@@ -332,6 +346,9 @@ public class MainFormTests : IDisposable
     {
         Call(form, "OpenDBEFile", SchemaFile("PARTS"));
         string import = Path.Combine(Folder, "rows.txt");
+        File.WriteAllLines(import, new[] { "9|OLD" });
+        Call(form, "ImportDatabaseFile", new OpenFileDialog { FileName = import });
+        // A second import replaces the rows of the first.
         File.WriteAllLines(import, new[] { "1|BOLT", "2|NUT" });
         Call(form, "ImportDatabaseFile", new OpenFileDialog { FileName = import });
 
@@ -343,12 +360,28 @@ public class MainFormTests : IDisposable
         Call(form, "GetDatabaseRecord", new GetDatabaseRecordEventArgs(0, 2, "LAST"));
         Assert.Equal(2, DatabaseData.CurrentRecord);
         Call(form, "GetDatabaseRecord", new GetDatabaseRecordEventArgs(0, 2, "PREVIOUS"));
+        Call(form, "GetDatabaseRecord", new GetDatabaseRecordEventArgs(0, 2, "NEXT"));
+        Assert.Equal(2, DatabaseData.CurrentRecord);
+        Call(form, "GetDatabaseRecord", new GetDatabaseRecordEventArgs(0, 2, "PREVIOUS"));
         Call(form, "GetDatabaseRecord", new GetDatabaseRecordEventArgs(0, 2, "CURRENT"));
         Assert.Equal(1, DatabaseData.CurrentRecord);
         DatabaseData.CurrentTable = 8;
         DatabaseData.CurrentRecord = 3;
         Assert.Equal(3, DatabaseData.GetCurrentTrackedIndex(8));
         Assert.Equal(1, DatabaseData.GetCurrentTrackedIndex(2));
+
+        // No current record, as DB Delete leaves it, and a divisor of zero are logged, not thrown.
+        RichTextBox activity = Get<RichTextBox>(form, "mitezaEventsRichTextBox");
+        DatabaseData.CurrentTable = 2;
+        DatabaseData.CurrentRecord = -1;
+        Call(form, "DBRead", new DBReadEventArgs(2));
+        Assert.Contains("Database Access Error", activity.Text);
+        DatabaseData.CurrentRecord = 1;
+        DatabaseData.GetDatabaseRowData(1)[0].Cells[0].Value = "0";
+        UserEntryTools.UserInteger = 6;
+        Call(form, "UserDivide", new UserDivideEventArgs("INTEGER", 1, "DATABASE", 0f));
+        Call(form, "UserDivide", new UserDivideEventArgs("INTEGER", 1, "IMMEDIATE", 0f));
+        Assert.Equal(6, UserEntryTools.UserInteger);
     }
 
     [Fact]
@@ -366,6 +399,11 @@ public class MainFormTests : IDisposable
         Assert.Contains("----- Auxiliary Format 3 -----\nACME\nUNIT 9 GROSS 25 lb", Get<RichTextBox>(form, "printOutputRichTextBox").Text);
         Call(form, "clearPrintButton_Click", null, EventArgs.Empty);
         Assert.Equal("", Get<RichTextBox>(form, "printOutputRichTextBox").Text);
+
+        // <CN> numbers taken at once from several threads are all different.
+        int[] numbers = new int[100000];
+        System.Threading.Tasks.Parallel.For(0, numbers.Length, i => numbers[i] = ConsecutiveNumber.GetConsecutiveNumberWithIncrement());
+        Assert.Equal(numbers.Length, numbers.Distinct().Count());
     }
 
     [Fact]
@@ -401,6 +439,13 @@ public class MainFormTests : IDisposable
         OptionSettings read = new OptionSettings(path);
         Assert.Equal("12", read.UnitID);
         Assert.Equal("VALVE", read.GetRelayName(4));
+
+        // A changed user key number is a change to save; Yes, then a cancelled Save As, saves
+        // nothing and closes nothing.
+        Get<OptionSettings>(form, "optionSettings").SoftKey2UserKeyNumber = 5;
+        Assert.True(Get<OptionSettings>(form, "optionSettings").IsDirty);
+        Answer(box => { Answer(save => save.DialogResult = DialogResult.Cancel, box); box.DialogResult = DialogResult.Yes; });
+        Assert.False((bool)Call(form, "HandleDirtyFileOnClose"));
     }
 
     [Fact]

@@ -68,6 +68,11 @@ public class PCEEFileTests
     public void MorningTimeAndDigitalInputCaptureCommands()
     {
         Assert.Equal("TOD,09:15A,00:01:30", new TimeOfDayCompareConditionEntity(new DateTime(2026, 1, 1, 9, 15, 0), 90, "").GetSerialCommand());
+        // The same in a culture whose morning mark holds an A.
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("vi-VN");
+        try { Assert.Equal("09:15 AM", new TimeOfDayCompareConditionEntity(new DateTime(2026, 1, 1, 9, 15, 0), 90, "").TargetTime); }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         Assert.Equal("DB_CAPTURE,2,DIGIN,SLOT1,BIT4", new DBCaptureActionEntity(2, "DIGIN", "", 0, 1, 4, "").GetSerialCommand());
     }
 

@@ -50,6 +50,19 @@ public class PrintTextDocumentTests
         Assert.Equal(1, Pages(Lines(20, 10), PrintTextMode.WrapText));
         Assert.InRange(fromString, 2, 4);
         File.Delete(path);
+
+        // A page takes as many lines as its height holds, and the line after them starts the next.
+        float lineHeight = 0;
+        PageSettings settings;
+        using (PrintTextDocument document = new PrintTextDocument("x", 0, 1))
+        {
+            document.PrintPage += (s, e) => lineHeight = document.PrintFont.GetHeight(e.Graphics);
+            Preview(document);
+            settings = document.DefaultPageSettings;
+        }
+        int fits = (int)((settings.PaperSize.Height - settings.Margins.Top - settings.Margins.Bottom) / lineHeight);
+        Assert.Equal(1, Pages(Lines(fits, 10), PrintTextMode.WrapText));
+        Assert.Equal(2, Pages(Lines(fits + 1, 10), PrintTextMode.WrapText));
     }
 
     [Fact]
@@ -99,6 +112,12 @@ public class PrintTextDocumentTests
                 rest = next;
             }
             Assert.Equal(text.Split(' '), drawn.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+
+            // A step line is drawn bold, and what it draws fits the line in that font too.
+            string step = "STEP 1 " + text;
+            string after = (string)drawTextLine.Invoke(document, new object[] { gfx, step, line });
+            string first = step.Substring(0, step.Length - after.Length).Trim();
+            Assert.True(gfx.MeasureString(first, document.BoldUnderlineFont).Width <= line.Width, first);
         }
         File.Delete(path);
     }

@@ -296,7 +296,7 @@ namespace JalroRen
 			// Table and record numbers are 1-based; a missing table or record gives false.
 			System.Windows.Forms.DataGridViewRow[] dataRows = DatabaseData.GetDatabaseRowData( DatabaseData.CurrentTable - 1 );
 
-			if( dataRows == null )
+			if( dataRows == null || DatabaseData.CurrentRecord < 1 || DatabaseData.CurrentRecord > dataRows.Length )
 				return false;
 
 			System.Windows.Forms.DataGridViewRow dataRow = dataRows[DatabaseData.CurrentRecord - 1];

@@ -57,12 +57,15 @@ namespace JalroRen
         /// <returns>An incrementing consecutive number.</returns>
         public static int GetConsecutiveNumberWithIncrement()
         {
-            // The read and the increment take the lock separately, so two threads calling at once
-            // can both get the same number.
-            int tempNumber = GetCurrentConsecutiveNumber();
-            IncrementNumberWithRollover();
+            // The read and the increment are one step under the lock, so no two callers get the
+            // same number.
+            lock (numberLock)
+            {
+                int tempNumber = GetCurrentConsecutiveNumber();
+                IncrementNumberWithRollover();
 
-            return tempNumber;
+                return tempNumber;
+            } // lock
         } // GetConsecutiveNumberWithIncrement
 
         /// <summary>

@@ -85,11 +85,9 @@ namespace JalroRen
 
             // Define each field.
             trucksTable.FieldList.Add(new DatabaseField(1, "ID", "string", 16));
-            // These three weight fields share field number 2, while the others are numbered by
-            // position.
             trucksTable.FieldList.Add(new DatabaseField(2, "Pri_Wgt", "double", 8));
-            trucksTable.FieldList.Add(new DatabaseField(2, "Sec_Wgt", "double", 8));
-            trucksTable.FieldList.Add(new DatabaseField(2, "Ter_Wgt", "double", 8));
+            trucksTable.FieldList.Add(new DatabaseField(3, "Sec_Wgt", "double", 8));
+            trucksTable.FieldList.Add(new DatabaseField(4, "Ter_Wgt", "double", 8));
             trucksTable.FieldList.Add(new DatabaseField(5, "TimeDate", "datetime", 8));
             trucksTable.FieldList.Add(new DatabaseField(6, "Scale", "byte", 1));
             trucksTable.FieldList.Add(new DatabaseField(7, "Keyed", "byte", 1));

@@ -64,6 +64,7 @@ namespace JalroRen
             Icon icon = new Icon(myStream);
             myStream.Dispose();
             e.Graphics.DrawIcon(icon, this.ClientRectangle);
+            icon.Dispose();
 
             // raise event
             if (StateChangedEvent != null)

@@ -38,6 +38,9 @@ namespace JalroRen {
 		/// without null checks.
 		/// </summary>
 		public void Start() {
+			// Set before the thread starts, so a Stop that comes before the thread runs still
+			// ends it.
+			running = true;
 			mitezaThread = new Thread(new ThreadStart(RunThread));
 			mitezaThread.Start();
 		}
@@ -48,15 +51,14 @@ namespace JalroRen {
 		/// </summary>
 		public void Stop() {
 			running = false;
-			mitezaThread.Join();
+			// No thread to wait for when Start was never called or Stop already ran.
+			if (mitezaThread != null)
+				mitezaThread.Join();
             mitezaThread = null;
         }
 
         private void RunThread()
         {
-            // Set inside the thread, so IsRunning stays false for a short time after Start
-            // returns.
-            running = true;
 			while (running) {
                 ProcessSteps();
 				Thread.Sleep(1);

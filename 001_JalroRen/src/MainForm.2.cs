@@ -549,9 +549,10 @@ namespace JalroRen
             if (result == DialogResult.Yes)
             {
                 // The save goes through the Save menu item, so an unnamed configuration opens the
-                // Save As dialog. If that dialog is cancelled, this still returns true and the
-                // changes are dropped.
+                // Save As dialog. If that dialog is cancelled, the settings stay dirty and this
+                // returns false, as Cancel does.
                 this.fileSaveConfigToolStripMenuItem.PerformClick();
+                return !optionSettings.IsDirty;
             }
             else if (result == DialogResult.Cancel)
             {

@@ -450,6 +450,7 @@ namespace JalroRen
 
             if (ScaleInfo.CurrentMode == Mode.NetMode)
             {
+                ScaleInfo.CurrentMode = Mode.GrossMode;
                 grossNetLabel.Text = "G";
                 // In net mode the displayed value is net weight, so adding the tare back shows
                 // gross. For example, net 30 with tare 20 becomes 50. This must happen before
@@ -457,8 +458,7 @@ namespace JalroRen
                 scale1NumericUpDown.Value += (decimal)ScaleInfo.TareWeight;
             }
 
-            // Tare is zeroed even when the scale was not in net mode. CurrentMode is not changed
-            // here.
+            // Tare is zeroed even when the scale was not in net mode.
             ScaleInfo.TareWeight = 0;
         }
 

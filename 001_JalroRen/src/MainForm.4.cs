@@ -152,7 +152,7 @@ namespace JalroRen {
                 case "NEXT":
                     // The current record only moves forward when this condition holds. Otherwise
                     // slot, table and record all stay as they were.
-                    if (recordCount > DatabaseData.CurrentRecord+1) {
+                    if (recordCount > DatabaseData.CurrentRecord) {
                         DatabaseData.CurrentSlot = e.Slot;
                         DatabaseData.CurrentTable = e.Index;
                         DatabaseData.CurrentRecord += 1;
@@ -217,8 +217,7 @@ namespace JalroRen {
                 AddEvent("\tGet Captured Value: " + e.CaptureType);
                 DateTime now = DateTime.Now;
                 // The date and time are both formatted in the current culture's short patterns.
-                // DateTime.Now is read twice, so the two parts can straddle a minute.
-                UserEntryTools.UserString = now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
+                UserEntryTools.UserDateTime = now.ToShortDateString() + " " + now.ToShortTimeString();
             } else if (e.CaptureType == "DIGIN") {
                 AddEvent("\tGet Captured Value: " + e.CaptureType + ", Digital Input Slot: " + e.Slot.ToString() + ", Digital Input: " + e.Bit.ToString());
                 // Slot and Bit name the input as ConditionEngine numbers it: a slot above zero

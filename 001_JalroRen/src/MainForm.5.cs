@@ -79,10 +79,10 @@ namespace JalroRen
                 return;
             }
             string timeString, todayString, retVal;
-            // Each DateTime.Now read is separate, so the parts can come from different instants
-            // when a second or minute rolls over.
-            timeString = string.Format("{0:00}:{1:00}:{2:00}.{3:000}", DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second, DateTime.Now.Millisecond);
-            todayString = string.Format("{0} {1}", DateTime.Now.ToShortDateString(), timeString);
+            // One reading of the clock, so every part comes from the same instant.
+            DateTime now = DateTime.Now;
+            timeString = string.Format("{0:00}:{1:00}:{2:00}.{3:000}", now.Hour, now.Minute, now.Second, now.Millisecond);
+            todayString = string.Format("{0} {1}", now.ToShortDateString(), timeString);
 
             retVal = todayString + ":   " + eventDescription + "\r\n";
             // Events can arrive from a non-UI thread; the RichTextBox must only be touched on the
@@ -317,12 +317,14 @@ namespace JalroRen
                 StoreData();
             }
 
-            //Update the old index, then update the data grid and load the new table data
-            DatabaseData.OldIndex = databaseTableListBox.SelectedIndex;
+            //Update the data grid and load the new table data, then update the old index. While
+            //the grid is rebuilt OldIndex is -1, so the rows cleared on the way empty no table.
+            DatabaseData.OldIndex = -1;
             // Columns must be rebuilt for the new table's schema before LoadData adds rows shaped
             // for it.
             UpdateDataGrid();
             LoadData();
+            DatabaseData.OldIndex = databaseTableListBox.SelectedIndex;
         }
         /// <summary>
         /// Build out the rows added to the appropriate DatabaseData table.  
@@ -344,9 +346,10 @@ namespace JalroRen
         /// </summary>
         private void StoreData()
         {
-            //No data to store
+            //No data to store: the table is empty, so its stored rows go too
             if (dataGridView.Rows.Count <= 1)
             {
+                DatabaseData.ClearDatabaseRowData(DatabaseData.OldIndex);
                 return;
             }
 
@@ -372,8 +375,8 @@ namespace JalroRen
 
             if (rows != null)
             {
-                // AddRange fires RowsAdded, which calls StoreData again, so the stored copy is
-                // refreshed right after it is loaded.
+                // AddRange fires RowsAdded, which calls StoreData again; the stored copy already
+                // holds these rows.
                 dataGridView.Rows.AddRange(rows);
             }
         }
@@ -639,6 +642,7 @@ namespace JalroRen
 
             //Clear the existing file first
             DatabaseData.ClearDatabaseRowData(databaseTableListBox.SelectedIndex);
+            dataGridView.Rows.Clear();
 
             //Process the imported file
             List<string> data = Import.ProcessImport(dlg.FileName);
@@ -647,8 +651,6 @@ namespace JalroRen
                 // Fields are split on '|' exactly as export writes them; a line with more fields
                 // than there are columns makes Rows.Add throw.
                 string[] fields = read.Split(delims);
-                // The grid is not cleared here, so imported rows are appended after any rows
-                // already on screen.
                 dataGridView.Rows.Add(fields);
             }
         }

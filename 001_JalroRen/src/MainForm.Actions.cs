@@ -256,7 +256,8 @@ namespace JalroRen
 				if(e.DataType == "INTEGER")
 				{
 					int value = 0;
-					if(int.TryParse(row.Cells[e.Field - 1].Value.ToString(), out value))
+					// A cell of zero, like one that does not parse, leaves the user value unchanged.
+					if(int.TryParse(row.Cells[e.Field - 1].Value.ToString(), out value) && value != 0)
 					{
 						string quotient =
 							string.Format("{0} / {1} = {2}",
@@ -284,6 +285,12 @@ namespace JalroRen
 			}
 			else if(e.DataType == "INTEGER")
 			{
+				// An integer divisor of zero leaves the user value unchanged.
+				if((int)e.Value == 0)
+				{
+					AddEvent("\tERROR: Divide by zero");
+					return;
+				}
 				string quotient =
 					string.Format("{0} / {1} = {2}",
 						UserEntryTools.UserInteger, e.Value, UserEntryTools.UserInteger / e.Value);
@@ -850,7 +857,7 @@ namespace JalroRen
 			DataGridViewRow[] rows =
 				DatabaseData.GetDatabaseRowData(DatabaseData.CurrentTable - 1);
 			
-			if(rows == null)
+			if(rows == null || DatabaseData.CurrentRecord < 1 || DatabaseData.CurrentRecord > rows.Length)
 			{
 				LogDatabaseAccessError(DatabaseData.CurrentSlot, DatabaseData.CurrentTable, DatabaseData.CurrentRecord, e.Field);
 				return;

@@ -838,6 +838,7 @@ namespace JalroRen
 			get { return softKey1UserKeyNumber; }
 			set
 			{
+				isDirty = true;
 				// Values outside 1 to 10 are silently replaced by 1, not rejected. For example,
 				// setting 11 or 0 stores 1.
 				if(value < 1 || value > 10)
@@ -853,6 +854,7 @@ namespace JalroRen
 			get { return softKey2UserKeyNumber; }
 			set
 			{
+				isDirty = true;
 				if(value < 1 || value > 10)
 					value = 1;
 				softKey2UserKeyNumber = value;
@@ -866,6 +868,7 @@ namespace JalroRen
 			get { return softKey3UserKeyNumber; }
 			set
 			{
+				isDirty = true;
 				if(value < 1 || value > 10)
 					value = 1;
 				softKey3UserKeyNumber = value;
@@ -879,6 +882,7 @@ namespace JalroRen
 			get { return softKey4UserKeyNumber; }
 			set
 			{
+				isDirty = true;
 				if(value < 1 || value > 10)
 					value = 1;
 				softKey4UserKeyNumber = value;
@@ -892,6 +896,7 @@ namespace JalroRen
 			get { return softKey5UserKeyNumber; }
 			set
 			{
+				isDirty = true;
 				if(value < 1 || value > 10)
 					value = 1;
 				softKey5UserKeyNumber = value;
@@ -905,6 +910,7 @@ namespace JalroRen
 			get { return softKey6UserKeyNumber; }
 			set
 			{
+				isDirty = true;
 				if(value < 1 || value > 10)
 					value = 1;
 				softKey6UserKeyNumber = value;
@@ -918,6 +924,7 @@ namespace JalroRen
 			get { return softKey7UserKeyNumber; }
 			set
 			{
+				isDirty = true;
 				if(value < 1 || value > 10)
 					value = 1;
 				softKey7UserKeyNumber = value;
@@ -931,6 +938,7 @@ namespace JalroRen
 			get { return softKey8UserKeyNumber; }
 			set
 			{
+				isDirty = true;
 				if(value < 1 || value > 10)
 					value = 1;
 				softKey8UserKeyNumber = value;
@@ -944,6 +952,7 @@ namespace JalroRen
 			get { return softKey9UserKeyNumber; }
 			set
 			{
+				isDirty = true;
 				if(value < 1 || value > 10)
 					value = 1;
 				softKey9UserKeyNumber = value;
@@ -957,6 +966,7 @@ namespace JalroRen
 			get { return softKey10UserKeyNumber; }
 			set
 			{
+				isDirty = true;
 				if(value < 1 || value > 10)
 					value = 1;
 				softKey10UserKeyNumber = value;

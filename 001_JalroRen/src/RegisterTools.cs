@@ -113,15 +113,16 @@ namespace JalroRen
 
 		public static void DecrementRegister( ListBox lb, int registerNumber )
 		{
+			// Decrements stop at 0, so a register already at that value stays unchanged.
 			if( registerNumber <= 128 )
 			{
-				if( integerRegisters[registerNumber - 1] < MaxRegisterValue )
+				if( integerRegisters[registerNumber - 1] > 0 )
 					UpdateRegisterValue( lb, registerNumber,
 						integerRegisters[registerNumber - 1] - 1 );
 			}
 			else
 			{
-				if( realRegisters[registerNumber - 1 - 128] < MaxRegisterValue )
+				if( realRegisters[registerNumber - 1 - 128] > 0 )
 					UpdateRegisterValue( lb, registerNumber,
 						realRegisters[registerNumber - 1 - 128] - 1 );
 			}

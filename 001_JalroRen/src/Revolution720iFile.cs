@@ -17,16 +17,23 @@ namespace JalroRen
         {
             string settingsContent = "";
             XmlTextReader xmlFile = new XmlTextReader(filename);
-            xmlFile.XmlResolver = null;
-            while (xmlFile.Read())
+            try
             {
-                // If more than one Config element exists, the content of the last one is kept.
-                if (xmlFile.Name == "Config")
+                xmlFile.XmlResolver = null;
+                while (xmlFile.Read())
                 {
-                    settingsContent = xmlFile.ReadElementContentAsString();
+                    // If more than one Config element exists, the content of the last one is kept.
+                    if (xmlFile.Name == "Config")
+                    {
+                        settingsContent = xmlFile.ReadElementContentAsString();
+                    }
                 }
             }
-            xmlFile.Close();
+            finally
+            {
+                // Closed even when the XML is malformed, so the file is not left open.
+                xmlFile.Close();
+            }
             return settingsContent;
         }
 
@@ -40,15 +47,14 @@ namespace JalroRen
                 string[] setting = item.Split('=');
                 // A line with more than one '=' is skipped. An empty line becomes an empty key
                 // with an empty value.
+                // A repeated key, such as a second empty line, keeps the last value.
                 if (setting.Length == 2)
                 {
-                    // Add throws on a repeated key, so the second empty line or any duplicate
-                    // setting name stops parsing.
-                    settings.Add(setting[0], setting[1]);
+                    settings[setting[0]] = setting[1];
                 }
                 else if (setting.Length == 1)
                 {
-                    settings.Add(setting[0], String.Empty);
+                    settings[setting[0]] = String.Empty;
                 }
             }
         }

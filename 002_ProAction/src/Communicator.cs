@@ -154,7 +154,7 @@ namespace ProAction
 
                 string line = comm.GetSingleResponseLine();
 
-                if (line.Contains("DB.ALIAS"))
+                if (line != null && line.Contains("DB.ALIAS"))
                 {
                     line = comm.GetSingleResponseLine();
                 }
@@ -182,7 +182,7 @@ namespace ProAction
 
                 string line = comm.GetSingleResponseLine();
 
-                if (line.Contains("DB.SCHEMA"))
+                if (line != null && line.Contains("DB.SCHEMA"))
                 {
                     line = comm.GetSingleResponseLine();
                 }
@@ -273,7 +273,7 @@ namespace ProAction
             string line = comm.GetSingleResponseLine();
 
             // Skip the command echo portion.
-            if (line.Contains("DB.DATA"))
+            if (line != null && line.Contains("DB.DATA"))
             {
                 line = comm.GetSingleResponseLine();
             }

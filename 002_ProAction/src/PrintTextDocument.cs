@@ -492,7 +492,7 @@ namespace ProAction
 				DrawHeader(gfx, headerRectangle);			
 			}
 			//This is a number of lines that can be printed on the page 
-			_totalPageLines = Convert.ToInt32((pageHeight - 
+			_totalPageLines = (int)((pageHeight - 
 						(footerRectangle.Height + headerRectangle.Height))/
 						lineHeight);
 			//Number of lines printed on the page
@@ -506,7 +506,7 @@ namespace ProAction
 			}
 			//while the total number of lines do not exceeded 
 			//and all lines are printed
-			while(_currentPageLine <= _totalPageLines && _stringToPrint != null)
+			while(_currentPageLine < _totalPageLines && _stringToPrint != null)
 			{
 				//draws a string parallel to X axis
 				float linesTop = headerRectangle.Bottom + _currentPageLine*lineHeight;				
@@ -586,7 +586,7 @@ namespace ProAction
 				}
 				else
 				{
-					if(_currentPageLine <= _totalPageLines)
+					if(_currentPageLine < _totalPageLines)
 					{
 						// returns the next line from the printed file
 						retVal = _sr.ReadLine();
@@ -652,7 +652,8 @@ namespace ProAction
 		/// without actually reading it
 		/// </summary>	
 		/// <returns>True if the method read a character
-		/// from the printed file or buffer is not empty otherwise false
+		/// from the printed file, buffer is not empty or a fetched line
+		/// waits to be printed, otherwise false
 		/// </returns>
 		private bool HasMorePages()
 		{
@@ -668,7 +669,9 @@ namespace ProAction
 			}
 
 
-			return c != -1 || _emptyBuffer;
+			// A line already fetched for the next page counts too, even when the reader is at its
+			// end.
+			return c != -1 || _emptyBuffer || _stringToPrint != null;
 		}
 
 		private bool HasBufferChars()
@@ -728,16 +731,20 @@ namespace ProAction
 				//draws the line number
 				SizeF lineNumberSize = gfx.MeasureString(lineNumber, font, rectangle.Size, format);
 				gfx.DrawString(lineNumber, font, textBrush, rectangle, format);
-				//moves the rectangle
-				rectangle.Inflate(-(lineNumberSize.Width + _printFont.Size), 0);				
+				font.Dispose();
+				//moves the left edge of the rectangle, the right edge stays
+				rectangle.X += lineNumberSize.Width + _printFont.Size;
+				rectangle.Width -= lineNumberSize.Width + _printFont.Size;
 			}
 			#endregion
 			
-			//gets the end position of the text which fits to the clip region
-			int lineBreakPosition = GetLineBreakCharPosition(gfx, text, rectangle);
+			//gets the end position of the text which fits to the clip region, in the font it is
+			//drawn in
+			int lineBreakPosition;
 			//draws the text inside the rectangle
 			if((text.Length >= 5 && text.Substring(0, 5) == "STEP ") || text.Contains("INDEX:")) 
 			{
+				lineBreakPosition = GetLineBreakCharPosition(gfx, text, rectangle, _boldUnderlineFont);
 				gfx.DrawString(text, _boldUnderlineFont, textBrush, rectangle, format);
 			}
 			else if (text.Contains("CONDITIONS:") || text.Contains("TRUE ACTIONS:") || text.Contains("FALSE ACTIONS:") || text.Contains("PAUSE ACTIONS:"))
@@ -745,10 +752,12 @@ namespace ProAction
 				// Replacing each colon with a single space keeps the length unchanged, so
 				// lineBreakPosition is still valid for the returned remainder.
 				text = text.Replace(":", " ");
+				lineBreakPosition = GetLineBreakCharPosition(gfx, text, rectangle, _underlineFont);
 				gfx.DrawString(text, _underlineFont, textBrush, rectangle, format);
 			}
 			else
 			{
+				lineBreakPosition = GetLineBreakCharPosition(gfx, text, rectangle, _printFont);
 				gfx.DrawString(text, _printFont, textBrush, rectangle, format);
 			}
 			
@@ -763,9 +772,10 @@ namespace ProAction
 		/// <param name="gfx">The Graphics of the printing document</param>
 		/// <param name="text">Text to draw on the page</param>
 		/// <param name="rectangle">Text bounds</param>		
+		/// <param name="font">The font the text is drawn in</param>
 		/// <returns>the position of break character which will break the 
 		/// current string</returns>
-		private int GetLineBreakCharPosition(Graphics gfx, string text,  RectangleF rectangle)
+		private int GetLineBreakCharPosition(Graphics gfx, string text,  RectangleF rectangle, Font font)
 		{
 			// Trailing spaces are included in the measured width, so spaces at the break take up
 			// room like any other character.
@@ -775,7 +785,7 @@ namespace ProAction
 			int charsFittedInBounds;
 			int linesFitted;
 			// Measures how many characters can fit to the label
-			gfx.MeasureString(text, _printFont, rectangle.Size, 
+			gfx.MeasureString(text, font, rectangle.Size, 
 				format, out charsFittedInBounds, out linesFitted);
 			
 			// The count takes in the spaces after the last word that fits, so the remainder

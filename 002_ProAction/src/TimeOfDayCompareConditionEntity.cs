@@ -17,8 +17,8 @@ namespace ProAction
         public TimeOfDayCompareConditionEntity()
         {
             // Goes through the string setter, so the default is parsed with the current UI
-            // culture.
-            TargetTime = "12:00:00 PM";
+            // culture; a 24-hour time needs no AM/PM designator, which some cultures lack.
+            TargetTime = "12:00:00";
             Duration = 5;
             dirty = false;
         }
@@ -26,7 +26,8 @@ namespace ProAction
         public TimeOfDayCompareConditionEntity(DateTime targetTime, int duration, string comment)
             : base(comment)
         {
-            TargetTime = targetTime.ToLongTimeString();
+            // A 24-hour time with no designator, whatever the culture's own designators hold.
+            TargetTime = targetTime.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
             Duration = duration;
             dirty = false;
         }
@@ -41,6 +42,8 @@ namespace ProAction
 
                 if (hour > 12)
                     hour -= 12;
+                else if (hour == 0)
+                    hour = 12;
 
                 return (string.Format("{0:00}:{1:00} {2}", hour, targetTime.Minute, (targetTime.Hour < 12 ? "AM" : "PM")));
             }
@@ -123,6 +126,8 @@ namespace ProAction
 
             if (hour > 12)
                 hour -= 12;
+            else if (hour == 0)
+                hour = 12;
 
             string tod = string.Format("{0:00}:{1:00}{2}", hour, targetTime.Minute, (targetTime.Hour < 12 ? "A" : "P"));
 
