@@ -46,8 +46,8 @@ namespace JalroRen
             {
                 string[] setting = item.Split('=');
                 // A line with more than one '=' is skipped. An empty line becomes an empty key
-                // with an empty value.
-                // A repeated key, such as a second empty line, keeps the last value.
+                // with an empty value, and a repeated key, such as a second empty line, keeps
+                // the last value.
                 if (setting.Length == 2)
                 {
                     settings[setting[0]] = setting[1];
