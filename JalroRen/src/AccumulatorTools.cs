@@ -42,7 +42,7 @@ namespace JalroRen {
             lastAccumulation = DateTime.Now;
         }
 
-        private static void SubtractFromAccumlator(float value) {
+        private static void SubtractFromAccumulator(float value) {
             scale1Accumulator -= value;
             accumulatorValueCount++;
             lastAccumulation = DateTime.Now;
@@ -54,7 +54,7 @@ namespace JalroRen {
         }
 
         public static void SubtractFromAccumulator(ListBox lb, int scaleNumber, float value) {
-            SubtractFromAccumlator(value);
+            SubtractFromAccumulator(value);
             UpdateAccumulator(lb, scaleNumber, scale1Accumulator);
         }
 
@@ -76,7 +76,7 @@ namespace JalroRen {
 
         public static float GetAccumulatorAverage() {
             // With a zero count the float division gives NaN or infinity, not an exception.
-            return (float)(scale1Accumulator / accumulatorValueCount);
+            return scale1Accumulator / accumulatorValueCount;
         }
 
         public static String LastAccumulationTime() {

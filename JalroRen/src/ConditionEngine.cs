@@ -223,9 +223,9 @@ namespace JalroRen
 			// First, determine which weight to use for comparison
 			if( conditionEntity.Mode == "GROSS" )
 			{
-				// In mode 0 the current weight is already gross; otherwise tare is added back to
+				// In gross mode the current weight is already gross; otherwise tare is added back to
 				// get gross.
-				if( (int)ScaleInfo.CurrentMode == 0 ){
+				if( ScaleInfo.CurrentMode == Mode.GrossMode ){
 					weightValue = ScaleInfo.CurrentWeight;
 				}
 				else

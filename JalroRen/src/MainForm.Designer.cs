@@ -27,7 +27,7 @@ namespace JalroRen
             this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
             this.clearProgramActivityToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.clearPrintOutputToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.viewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.indicatorViewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolsOptionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -60,7 +60,7 @@ namespace JalroRen
             this.f2TextBox = new System.Windows.Forms.TextBox();
             this.f3TextBox = new System.Windows.Forms.TextBox();
             this.f4TextBox = new System.Windows.Forms.TextBox();
-            this.label3 = new System.Windows.Forms.Label();
+            this.scale1WeightLabel = new System.Windows.Forms.Label();
             this.scale1NumericUpDown = new System.Windows.Forms.NumericUpDown();
             this.mitezaStatusLabel = new System.Windows.Forms.Label();
             this.mitezaStatusTextBox = new System.Windows.Forms.TextBox();
@@ -77,10 +77,10 @@ namespace JalroRen
             this.stepEnabledCheckBox = new System.Windows.Forms.CheckBox();
             this.stepPausableCheckBox = new System.Windows.Forms.CheckBox();
             this.stepDetailTabControl = new System.Windows.Forms.TabControl();
-            this.tabPage1 = new System.Windows.Forms.TabPage();
-            this.tabPage2 = new System.Windows.Forms.TabPage();
-            this.tabPage3 = new System.Windows.Forms.TabPage();
-            this.tabPage4 = new System.Windows.Forms.TabPage();
+            this.conditionsTabPage = new System.Windows.Forms.TabPage();
+            this.trueActionsTabPage = new System.Windows.Forms.TabPage();
+            this.falseActionsTabPage = new System.Windows.Forms.TabPage();
+            this.pauseActionsTabPage = new System.Windows.Forms.TabPage();
             this.conditionsListView = new System.Windows.Forms.ListView();
             this.conditionsColumnHeader = new System.Windows.Forms.ColumnHeader();
             this.trueActionsListView = new System.Windows.Forms.ListView();
@@ -90,10 +90,10 @@ namespace JalroRen
             this.pauseActionsListView = new System.Windows.Forms.ListView();
             this.pauseActionsColumnHeader = new System.Windows.Forms.ColumnHeader();
             this.activityTabControl = new System.Windows.Forms.TabControl();
-            this.tabPage5 = new System.Windows.Forms.TabPage();
-            this.tabPage6 = new System.Windows.Forms.TabPage();
-            this.tabPage7 = new System.Windows.Forms.TabPage();
-            this.tabPage8 = new System.Windows.Forms.TabPage();
+            this.programActivityTabPage = new System.Windows.Forms.TabPage();
+            this.valuesTabPage = new System.Windows.Forms.TabPage();
+            this.databaseTabPage = new System.Windows.Forms.TabPage();
+            this.printOutputTabPage = new System.Windows.Forms.TabPage();
             this.mitezaEventsRichTextBox = new System.Windows.Forms.RichTextBox();
             this.clearActivityButton = new System.Windows.Forms.Button();
             this.registerLabel = new System.Windows.Forms.Label();
@@ -154,15 +154,15 @@ namespace JalroRen
             this.displayPanel.SuspendLayout();
             this.digitalIOPanel.SuspendLayout();
             this.stepDetailTabControl.SuspendLayout();
-            this.tabPage1.SuspendLayout();
-            this.tabPage2.SuspendLayout();
-            this.tabPage3.SuspendLayout();
-            this.tabPage4.SuspendLayout();
+            this.conditionsTabPage.SuspendLayout();
+            this.trueActionsTabPage.SuspendLayout();
+            this.falseActionsTabPage.SuspendLayout();
+            this.pauseActionsTabPage.SuspendLayout();
             this.activityTabControl.SuspendLayout();
-            this.tabPage5.SuspendLayout();
-            this.tabPage6.SuspendLayout();
-            this.tabPage7.SuspendLayout();
-            this.tabPage8.SuspendLayout();
+            this.programActivityTabPage.SuspendLayout();
+            this.valuesTabPage.SuspendLayout();
+            this.databaseTabPage.SuspendLayout();
+            this.printOutputTabPage.SuspendLayout();
             this.mainStatusStrip.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -171,7 +171,7 @@ namespace JalroRen
             this.mainMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
             this.miteZaProgramToolStripMenuItem,
-            this.toolStripMenuItem1,
+            this.viewToolStripMenuItem,
             this.toolsToolStripMenuItem,
             this.helpToolStripMenuItem});
             this.mainMenuStrip.Location = new System.Drawing.Point(0, 0);
@@ -269,12 +269,12 @@ namespace JalroRen
             this.clearPrintOutputToolStripMenuItem.Text = "Clear &Print Output";
             this.clearPrintOutputToolStripMenuItem.Click += new System.EventHandler(this.clearPrintOutputToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem1
+            // viewToolStripMenuItem
             // 
-            this.toolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.viewToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.indicatorViewToolStripMenuItem});
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Text = "&View";
+            this.viewToolStripMenuItem.Name = "viewToolStripMenuItem";
+            this.viewToolStripMenuItem.Text = "&View";
             // 
             // indicatorViewToolStripMenuItem
             // 
@@ -497,20 +497,20 @@ namespace JalroRen
             this.stepDetailTabControl.Name = "stepDetailTabControl";
             this.stepDetailTabControl.Size = new System.Drawing.Size(300, 300);
             this.stepDetailTabControl.TabIndex = 6;
-            this.stepDetailTabControl.Controls.Add(this.tabPage1);
-            this.stepDetailTabControl.Controls.Add(this.tabPage2);
-            this.stepDetailTabControl.Controls.Add(this.tabPage3);
-            this.stepDetailTabControl.Controls.Add(this.tabPage4);
+            this.stepDetailTabControl.Controls.Add(this.conditionsTabPage);
+            this.stepDetailTabControl.Controls.Add(this.trueActionsTabPage);
+            this.stepDetailTabControl.Controls.Add(this.falseActionsTabPage);
+            this.stepDetailTabControl.Controls.Add(this.pauseActionsTabPage);
             this.stepDetailTabControl.SelectedIndex = 0;
             // 
-            // tabPage1
+            // conditionsTabPage
             // 
-            this.tabPage1.Controls.Add(this.conditionsListView);
-            this.tabPage1.Location = new System.Drawing.Point(4, 22);
-            this.tabPage1.Name = "tabPage1";
-            this.tabPage1.Size = new System.Drawing.Size(292, 274);
-            this.tabPage1.Text = "Conditions";
-            this.tabPage1.UseVisualStyleBackColor = true;
+            this.conditionsTabPage.Controls.Add(this.conditionsListView);
+            this.conditionsTabPage.Location = new System.Drawing.Point(4, 22);
+            this.conditionsTabPage.Name = "conditionsTabPage";
+            this.conditionsTabPage.Size = new System.Drawing.Size(292, 274);
+            this.conditionsTabPage.Text = "Conditions";
+            this.conditionsTabPage.UseVisualStyleBackColor = true;
             // 
             // conditionsListView
             // 
@@ -530,14 +530,14 @@ namespace JalroRen
             this.conditionsColumnHeader.Text = "Conditions";
             this.conditionsColumnHeader.Width = 270;
             // 
-            // tabPage2
+            // trueActionsTabPage
             // 
-            this.tabPage2.Controls.Add(this.trueActionsListView);
-            this.tabPage2.Location = new System.Drawing.Point(4, 22);
-            this.tabPage2.Name = "tabPage2";
-            this.tabPage2.Size = new System.Drawing.Size(292, 274);
-            this.tabPage2.Text = "True Actions";
-            this.tabPage2.UseVisualStyleBackColor = true;
+            this.trueActionsTabPage.Controls.Add(this.trueActionsListView);
+            this.trueActionsTabPage.Location = new System.Drawing.Point(4, 22);
+            this.trueActionsTabPage.Name = "trueActionsTabPage";
+            this.trueActionsTabPage.Size = new System.Drawing.Size(292, 274);
+            this.trueActionsTabPage.Text = "True Actions";
+            this.trueActionsTabPage.UseVisualStyleBackColor = true;
             // 
             // trueActionsListView
             // 
@@ -557,14 +557,14 @@ namespace JalroRen
             this.trueActionsColumnHeader.Text = "True Actions";
             this.trueActionsColumnHeader.Width = 270;
             // 
-            // tabPage3
+            // falseActionsTabPage
             // 
-            this.tabPage3.Controls.Add(this.falseActionsListView);
-            this.tabPage3.Location = new System.Drawing.Point(4, 22);
-            this.tabPage3.Name = "tabPage3";
-            this.tabPage3.Size = new System.Drawing.Size(292, 274);
-            this.tabPage3.Text = "False Actions";
-            this.tabPage3.UseVisualStyleBackColor = true;
+            this.falseActionsTabPage.Controls.Add(this.falseActionsListView);
+            this.falseActionsTabPage.Location = new System.Drawing.Point(4, 22);
+            this.falseActionsTabPage.Name = "falseActionsTabPage";
+            this.falseActionsTabPage.Size = new System.Drawing.Size(292, 274);
+            this.falseActionsTabPage.Text = "False Actions";
+            this.falseActionsTabPage.UseVisualStyleBackColor = true;
             // 
             // falseActionsListView
             // 
@@ -584,14 +584,14 @@ namespace JalroRen
             this.falseActionsColumnHeader.Text = "False Actions";
             this.falseActionsColumnHeader.Width = 270;
             // 
-            // tabPage4
+            // pauseActionsTabPage
             // 
-            this.tabPage4.Controls.Add(this.pauseActionsListView);
-            this.tabPage4.Location = new System.Drawing.Point(4, 22);
-            this.tabPage4.Name = "tabPage4";
-            this.tabPage4.Size = new System.Drawing.Size(292, 274);
-            this.tabPage4.Text = "Pause Actions";
-            this.tabPage4.UseVisualStyleBackColor = true;
+            this.pauseActionsTabPage.Controls.Add(this.pauseActionsListView);
+            this.pauseActionsTabPage.Location = new System.Drawing.Point(4, 22);
+            this.pauseActionsTabPage.Name = "pauseActionsTabPage";
+            this.pauseActionsTabPage.Size = new System.Drawing.Size(292, 274);
+            this.pauseActionsTabPage.Text = "Pause Actions";
+            this.pauseActionsTabPage.UseVisualStyleBackColor = true;
             // 
             // pauseActionsListView
             // 
@@ -619,62 +619,62 @@ namespace JalroRen
             this.activityTabControl.TabIndex = 7;
             this.activityTabControl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.activityTabControl.Controls.Add(this.tabPage5);
-            this.activityTabControl.Controls.Add(this.tabPage6);
-            this.activityTabControl.Controls.Add(this.tabPage7);
-            this.activityTabControl.Controls.Add(this.tabPage8);
+            this.activityTabControl.Controls.Add(this.programActivityTabPage);
+            this.activityTabControl.Controls.Add(this.valuesTabPage);
+            this.activityTabControl.Controls.Add(this.databaseTabPage);
+            this.activityTabControl.Controls.Add(this.printOutputTabPage);
             this.activityTabControl.SelectedIndex = 0;
             // 
-            // tabPage5
+            // programActivityTabPage
             // 
-            this.tabPage5.Controls.Add(this.mitezaEventsRichTextBox);
-            this.tabPage5.Controls.Add(this.clearActivityButton);
-            this.tabPage5.Location = new System.Drawing.Point(4, 22);
-            this.tabPage5.Name = "tabPage5";
-            this.tabPage5.Size = new System.Drawing.Size(400, 294);
-            this.tabPage5.Text = "Program Activity";
-            this.tabPage5.UseVisualStyleBackColor = true;
+            this.programActivityTabPage.Controls.Add(this.mitezaEventsRichTextBox);
+            this.programActivityTabPage.Controls.Add(this.clearActivityButton);
+            this.programActivityTabPage.Location = new System.Drawing.Point(4, 22);
+            this.programActivityTabPage.Name = "programActivityTabPage";
+            this.programActivityTabPage.Size = new System.Drawing.Size(400, 294);
+            this.programActivityTabPage.Text = "Program Activity";
+            this.programActivityTabPage.UseVisualStyleBackColor = true;
             // 
-            // tabPage6
+            // valuesTabPage
             // 
-            this.tabPage6.Controls.Add(this.registerLabel);
-            this.tabPage6.Controls.Add(this.registerListBox);
-            this.tabPage6.Controls.Add(this.accumulatorLabel);
-            this.tabPage6.Controls.Add(this.accumulatorListBox);
-            this.tabPage6.Controls.Add(this.userValueLabel);
-            this.tabPage6.Controls.Add(this.userValueListBox);
-            this.tabPage6.Controls.Add(this.userPrintValueLabel);
-            this.tabPage6.Controls.Add(this.userPrintValueListBox);
-            this.tabPage6.Controls.Add(this.consecutiveNumberButton);
-            this.tabPage6.Location = new System.Drawing.Point(4, 22);
-            this.tabPage6.Name = "tabPage6";
-            this.tabPage6.Size = new System.Drawing.Size(400, 294);
-            this.tabPage6.Text = "Values";
-            this.tabPage6.UseVisualStyleBackColor = true;
+            this.valuesTabPage.Controls.Add(this.registerLabel);
+            this.valuesTabPage.Controls.Add(this.registerListBox);
+            this.valuesTabPage.Controls.Add(this.accumulatorLabel);
+            this.valuesTabPage.Controls.Add(this.accumulatorListBox);
+            this.valuesTabPage.Controls.Add(this.userValueLabel);
+            this.valuesTabPage.Controls.Add(this.userValueListBox);
+            this.valuesTabPage.Controls.Add(this.userPrintValueLabel);
+            this.valuesTabPage.Controls.Add(this.userPrintValueListBox);
+            this.valuesTabPage.Controls.Add(this.consecutiveNumberButton);
+            this.valuesTabPage.Location = new System.Drawing.Point(4, 22);
+            this.valuesTabPage.Name = "valuesTabPage";
+            this.valuesTabPage.Size = new System.Drawing.Size(400, 294);
+            this.valuesTabPage.Text = "Values";
+            this.valuesTabPage.UseVisualStyleBackColor = true;
             // 
-            // tabPage7
+            // databaseTabPage
             // 
-            this.tabPage7.Controls.Add(this.databaseTableLabel);
-            this.tabPage7.Controls.Add(this.databaseTableListBox);
-            this.tabPage7.Controls.Add(this.databaseDataLabel);
-            this.tabPage7.Controls.Add(this.dataGridView);
-            this.tabPage7.Controls.Add(this.importButton);
-            this.tabPage7.Controls.Add(this.exportButton);
-            this.tabPage7.Location = new System.Drawing.Point(4, 22);
-            this.tabPage7.Name = "tabPage7";
-            this.tabPage7.Size = new System.Drawing.Size(400, 294);
-            this.tabPage7.Text = "Database";
-            this.tabPage7.UseVisualStyleBackColor = true;
+            this.databaseTabPage.Controls.Add(this.databaseTableLabel);
+            this.databaseTabPage.Controls.Add(this.databaseTableListBox);
+            this.databaseTabPage.Controls.Add(this.databaseDataLabel);
+            this.databaseTabPage.Controls.Add(this.dataGridView);
+            this.databaseTabPage.Controls.Add(this.importButton);
+            this.databaseTabPage.Controls.Add(this.exportButton);
+            this.databaseTabPage.Location = new System.Drawing.Point(4, 22);
+            this.databaseTabPage.Name = "databaseTabPage";
+            this.databaseTabPage.Size = new System.Drawing.Size(400, 294);
+            this.databaseTabPage.Text = "Database";
+            this.databaseTabPage.UseVisualStyleBackColor = true;
             // 
-            // tabPage8
+            // printOutputTabPage
             // 
-            this.tabPage8.Controls.Add(this.printOutputRichTextBox);
-            this.tabPage8.Controls.Add(this.clearPrintButton);
-            this.tabPage8.Location = new System.Drawing.Point(4, 22);
-            this.tabPage8.Name = "tabPage8";
-            this.tabPage8.Size = new System.Drawing.Size(400, 294);
-            this.tabPage8.Text = "Print Output";
-            this.tabPage8.UseVisualStyleBackColor = true;
+            this.printOutputTabPage.Controls.Add(this.printOutputRichTextBox);
+            this.printOutputTabPage.Controls.Add(this.clearPrintButton);
+            this.printOutputTabPage.Location = new System.Drawing.Point(4, 22);
+            this.printOutputTabPage.Name = "printOutputTabPage";
+            this.printOutputTabPage.Size = new System.Drawing.Size(400, 294);
+            this.printOutputTabPage.Text = "Print Output";
+            this.printOutputTabPage.UseVisualStyleBackColor = true;
             // 
             // mitezaEventsRichTextBox
             // 
@@ -840,7 +840,7 @@ namespace JalroRen
             this.displayPanel.Controls.Add(this.f3TextBox);
             this.displayPanel.Controls.Add(this.f4TextBox);
             this.displayPanel.Controls.Add(this.indicatorPictureBox);
-            this.displayPanel.Controls.Add(this.label3);
+            this.displayPanel.Controls.Add(this.scale1WeightLabel);
             this.displayPanel.Controls.Add(this.scale1NumericUpDown);
             this.displayPanel.Controls.Add(this.mitezaStatusLabel);
             this.displayPanel.Controls.Add(this.mitezaStatusTextBox);
@@ -943,12 +943,12 @@ namespace JalroRen
             this.f4TextBox.TabStop = false;
             this.f4TextBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
-            // label3
+            // scale1WeightLabel
             // 
-            this.label3.Location = new System.Drawing.Point(552, 6);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(80, 28);
-            this.label3.Text = "Scale 1 Weight";
+            this.scale1WeightLabel.Location = new System.Drawing.Point(552, 6);
+            this.scale1WeightLabel.Name = "scale1WeightLabel";
+            this.scale1WeightLabel.Size = new System.Drawing.Size(80, 28);
+            this.scale1WeightLabel.Text = "Scale 1 Weight";
             // 
             // scale1NumericUpDown
             // 
@@ -1271,15 +1271,15 @@ namespace JalroRen
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView)).EndInit();
             this.mainStatusStrip.ResumeLayout(false);
             this.mainStatusStrip.PerformLayout();
-            this.tabPage8.ResumeLayout(false);
-            this.tabPage7.ResumeLayout(false);
-            this.tabPage6.ResumeLayout(false);
-            this.tabPage5.ResumeLayout(false);
+            this.printOutputTabPage.ResumeLayout(false);
+            this.databaseTabPage.ResumeLayout(false);
+            this.valuesTabPage.ResumeLayout(false);
+            this.programActivityTabPage.ResumeLayout(false);
             this.activityTabControl.ResumeLayout(false);
-            this.tabPage4.ResumeLayout(false);
-            this.tabPage3.ResumeLayout(false);
-            this.tabPage2.ResumeLayout(false);
-            this.tabPage1.ResumeLayout(false);
+            this.pauseActionsTabPage.ResumeLayout(false);
+            this.falseActionsTabPage.ResumeLayout(false);
+            this.trueActionsTabPage.ResumeLayout(false);
+            this.conditionsTabPage.ResumeLayout(false);
             this.stepDetailTabControl.ResumeLayout(false);
             this.digitalIOPanel.ResumeLayout(false);
             this.digitalIOPanel.PerformLayout();

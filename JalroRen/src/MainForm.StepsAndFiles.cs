@@ -38,7 +38,7 @@ namespace JalroRen
         {
             // The array index is the relay number minus one: ledUserControl1 is relay 1.
             // InitializeRelayNames relies on this mapping.
-            ledArray = new LEDUserControl[32];
+            ledArray = new LEDUserControl[DigitalIOManager.MaxLEDs];
 
             ledArray[0] = ledUserControl1;
             ledArray[1] = ledUserControl2;
@@ -73,7 +73,7 @@ namespace JalroRen
             ledArray[30] = ledUserControl31;
             ledArray[31] = ledUserControl32;
 
-            for (int i = 0; i < 32; i++)
+            for (int i = 0; i < DigitalIOManager.MaxLEDs; i++)
             {
                 // Only changes made in the GUI raise this event. Changes made from code through
                 // SetState go through SetAllRelaysOff instead.
@@ -107,7 +107,7 @@ namespace JalroRen
             stopMITEZAToolStripButton.Enabled = false;
 
             // because the standard property editor gives me the Web tab
-            tabPage5.BackColor = Color.FromArgb(22, 39, 50);
+            programActivityTabPage.BackColor = Color.FromArgb(22, 39, 50);
 
             consecutiveNumberButton.Text = "Consecutive Number: 1";
 
@@ -251,7 +251,7 @@ namespace JalroRen
         
         private void InitializeRelayNames()
         {
-            for (int i = 0; i < 32; i++)
+            for (int i = 0; i < DigitalIOManager.MaxLEDs; i++)
             {
                 ledArray[i].RelayName = optionSettings.GetRelayName(i + 1);
             }
@@ -346,7 +346,7 @@ namespace JalroRen
             DigitalIOManager.SetRelay(relayNumber, e.On);
         }
 
-        #region InitiailizeTab
+        #region InitializeTab
         private void SelectFirstStep()
         {
             if (stepsListView.Items.Count > 0)
@@ -690,7 +690,7 @@ namespace JalroRen
                 SetRelaySetting(revSettings, i, "DIO.ALIAS." + i.ToString() + "#0");
             }
 
-            for (int i = 9; i <= 32; i++)
+            for (int i = 9; i <= OptionSettings.MAX_RELAY; i++)
             {
                 SetRelaySetting(revSettings, i, "DIO.ALIAS." + i.ToString() + "#1");
             }
@@ -700,9 +700,9 @@ namespace JalroRen
             optionSettings.GrossFormat = revSettings["GFMT.FMT"];
             optionSettings.NetFormat = revSettings["NFMT.FMT"];
 
-            for (int i = 1; i <= 20; i++)
+            for (int i = 1; i <= OptionSettings.MAX_AUXILIARY_FORMAT; i++)
             {
-                SetAuxilaryFormat(revSettings, i, "AUXFMT.FMT#" + i.ToString());
+                SetAuxiliaryFormat(revSettings, i, "AUXFMT.FMT#" + i.ToString());
             }
             #endregion
 
@@ -984,7 +984,7 @@ namespace JalroRen
             }
         }
 
-        private void SetAuxilaryFormat(Dictionary<string, string> revSettings, int formatNumber, string setting)
+        private void SetAuxiliaryFormat(Dictionary<string, string> revSettings, int formatNumber, string setting)
         {
             if (revSettings.ContainsKey(setting))
             {

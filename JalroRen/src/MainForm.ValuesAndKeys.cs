@@ -308,7 +308,7 @@ namespace JalroRen {
         private string GetFormattedUserReal(int width, int precision) {
             string result = UserEntryTools.UserReal.ToString("000000.000000");
             result = AdjustPrecision(result, precision);
-            result = RemovePreceedingZeroes(result);
+            result = RemovePrecedingZeroes(result);
             result = AdjustWidth(result, width);
             return result;
         }
@@ -342,7 +342,7 @@ namespace JalroRen {
         /// Only leading '0' characters are removed. Trailing decimal zeros stay, so "000010.50"
         /// becomes "10.50".
         /// </summary>
-        private string RemovePreceedingZeroes(string value) {
+        private string RemovePrecedingZeroes(string value) {
             return value.TrimStart('0');
         }
 
@@ -517,7 +517,7 @@ namespace JalroRen {
                 }
                 // An auxiliary format number must be 1 to 20. Non-numeric input is turned into 0
                 // so that it fails this same check.
-                if (iTemp < 1 || iTemp > 20) {
+                if (iTemp < 1 || iTemp > OptionSettings.MAX_AUXILIARY_FORMAT) {
                     MessageBox.Show(this, "Invalid Auxiliary Print Format: Must be 1 - 20.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }

@@ -22,7 +22,7 @@ namespace JalroRen
         private System.Windows.Forms.ListBox accumulatorListBox;
         private System.Windows.Forms.Label registerLabel;
         private System.Windows.Forms.Label accumulatorLabel;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label scale1WeightLabel;
         private System.Windows.Forms.NumericUpDown scale1NumericUpDown;
         private System.Windows.Forms.Label ioLabel2;
         private System.Windows.Forms.Label ioLabel1;
@@ -69,10 +69,10 @@ namespace JalroRen
 		private System.Windows.Forms.ColumnHeader stepNumberColumnHeader;
 		private System.Windows.Forms.ColumnHeader stepNameColumnHeader;
         private System.Windows.Forms.TabControl stepDetailTabControl;
-        private System.Windows.Forms.TabPage tabPage1;
-        private System.Windows.Forms.TabPage tabPage2;
-        private System.Windows.Forms.TabPage tabPage3;
-        private System.Windows.Forms.TabPage tabPage4;
+        private System.Windows.Forms.TabPage conditionsTabPage;
+        private System.Windows.Forms.TabPage trueActionsTabPage;
+        private System.Windows.Forms.TabPage falseActionsTabPage;
+        private System.Windows.Forms.TabPage pauseActionsTabPage;
         private System.Windows.Forms.CheckBox stepEnabledCheckBox;
         private System.Windows.Forms.CheckBox stepPausableCheckBox;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
@@ -84,9 +84,9 @@ namespace JalroRen
         private System.Windows.Forms.ColumnHeader conditionsColumnHeader;
         private System.Windows.Forms.Panel displayPanel;
         private System.Windows.Forms.TabControl activityTabControl;
-        private System.Windows.Forms.TabPage tabPage5;
-        private System.Windows.Forms.TabPage tabPage6;
-        private System.Windows.Forms.TabPage tabPage7;
+        private System.Windows.Forms.TabPage programActivityTabPage;
+        private System.Windows.Forms.TabPage valuesTabPage;
+        private System.Windows.Forms.TabPage databaseTabPage;
         private System.Windows.Forms.ListView trueActionsListView;
         private System.Windows.Forms.ColumnHeader trueActionsColumnHeader;
         private System.Windows.Forms.ListView falseActionsListView;
@@ -137,7 +137,7 @@ namespace JalroRen
         private System.Windows.Forms.TextBox f4TextBox;
         private System.Windows.Forms.TextBox f3TextBox;
         private System.Windows.Forms.TextBox f2TextBox;
-        private System.Windows.Forms.TabPage tabPage8;
+        private System.Windows.Forms.TabPage printOutputTabPage;
         private System.Windows.Forms.RichTextBox printOutputRichTextBox;
         private System.Windows.Forms.Button exportButton;
         private System.Windows.Forms.Button importButton;
@@ -150,7 +150,7 @@ namespace JalroRen
         private System.Windows.Forms.ToolStripMenuItem clearPrintOutputToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator9;
         private System.Windows.Forms.Button consecutiveNumberButton;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem viewToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem indicatorViewToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem miteZaEditorToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem dBEditorToolStripMenuItem;

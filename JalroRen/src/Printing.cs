@@ -77,7 +77,7 @@ namespace JalroRen {
             bool inToken = false;
             int repeatValue;
             String resultString = String.Empty;
-            int testResult;
+            int charCode;
 
             foreach (char c in format) {
                 if (c == '<') inToken = true;
@@ -94,9 +94,8 @@ namespace JalroRen {
                         repeatValue = int.Parse(currentToken);
                         for (int x = 0; x < repeatValue; x++) resultString += " ";
                     }
-                    else if (int.TryParse(currentToken, out testResult)) {
-                        int newChar = int.Parse(currentToken);
-                        resultString += (char)newChar;
+                    else if (int.TryParse(currentToken, out charCode)) {
+                        resultString += (char)charCode;
                     }
                     else resultString += '<' + currentToken + '>';
                     inToken = false;
@@ -112,7 +111,7 @@ namespace JalroRen {
 
         private static string ExpandUserValues(string format) {
             // Only user tokens <US1> through <US99> are replaced.
-            for (int x = 1; x <= 99; x++) {
+            for (int x = 1; x <= UserPrintValues.MaxUserPrintValue; x++) {
                 string substituteToken = "<US" + x.ToString() + ">";
                 format = format.Replace(substituteToken, UserPrintValueTools.GetUserPrintValue(x));
             }

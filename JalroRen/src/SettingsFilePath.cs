@@ -23,9 +23,7 @@ namespace JalroRen
 
 		public static string GetSettingsPath()
 		{
-			string settingsFolder = GetSettingsFolder();
-			string settingsFilePath = Path.Combine( settingsFolder, "JalroRenSettings.txt" );
-			return settingsFilePath;
+			return Path.Combine( GetSettingsFolder(), "JalroRenSettings.txt" );
 		}
 	}
 }

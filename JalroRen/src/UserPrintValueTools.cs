@@ -12,11 +12,10 @@ namespace JalroRen
 			lb.Items.Clear();
 
 			// Every value is reset to empty, and list index equals value number minus one.
-			for( int i = 1; i <= 99; i++ )
+			for( int i = 1; i <= UserPrintValues.MaxUserPrintValue; i++ )
 			{
 				values.SetValue( i, "" );
-				string s = string.Format( "[{0:00}]:", i );
-				lb.Items.Add( s );
+				lb.Items.Add( string.Format( "[{0:00}]:", i ) );
 			}
 
 			lb.SelectedIndex = 0;
@@ -30,8 +29,7 @@ namespace JalroRen
 
 			values.SetValue( index, value );
 
-			string newString = string.Format( "[{0:00}]: {1}", index, value );
-			lb.Items[index - 1] = newString;
+			lb.Items[index - 1] = string.Format( "[{0:00}]: {1}", index, value );
 			lb.SelectedIndex = index - 1;
 		}
 

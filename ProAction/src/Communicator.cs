@@ -122,7 +122,7 @@ namespace ProAction
         }
 
         /// <summary>
-        /// Uploads the databases. Each line is a comma seperated value. Index 0 is the table number. 1 is the slot number. 2 is the column names.
+        /// Uploads the databases. Each line is a comma separated value. Index 0 is the table number. 1 is the slot number. 2 is the column names.
         /// </summary>
         /// <returns>A list of strings that contain table and schema info</returns>
         public List<string> UploadDatabases()
@@ -282,8 +282,7 @@ namespace ProAction
             // and records are joined by CRLF.
             while (!string.IsNullOrEmpty(line) && !line.Contains("??"))
             {
-                string replaced = line.Replace('|', ',');
-                dataBuilder.Append(replaced); 
+                dataBuilder.Append(line.Replace('|', ','));
                 dataBuilder.Append("\r\n");
 
                 line = comm.GetSingleResponseLine();

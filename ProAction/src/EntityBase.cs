@@ -71,7 +71,7 @@ namespace ProAction
             }
         }
 
-        // Needed for IS5erialable, cannot inherit attribute for Interface implementation.
+        // Needed for ISerializable, cannot inherit attribute for Interface implementation.
         // Needed by derived classes to Serialize their members.
         // Also Needed for To Save/Reopen the file
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)

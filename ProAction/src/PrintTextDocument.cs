@@ -15,7 +15,7 @@ namespace ProAction
 	/// </summary>
 	public class PrintTextDocument : PrintDocument
 	{
-		#region Consants
+		#region Constants
 		/// <summary>
 		/// Default header template. 
 		/// By default it prints only document name in header 
@@ -180,7 +180,7 @@ namespace ProAction
 		}
 
 		/// <summary>
-		/// Gets or sets the font used for pringing section headings.
+		/// Gets or sets the font used for printing section headings.
 		/// </summary>
 		/// <value>Font used for printing
 		/// document section headings</value>
@@ -225,7 +225,7 @@ namespace ProAction
 		/// Gets or sets a value indicating whether line numbers must be printed
 		/// </summary>
 		/// <value>If true, then the line numbers will be printed.
-		/// Otherwise the sourse text will be printed without line numbers
+		/// Otherwise the source text will be printed without line numbers
 		/// </value>
 		/// <remarks>By default the line numbers are not printed
 		/// </remarks>
@@ -696,7 +696,7 @@ namespace ProAction
 		/// <param name="gfx">The Graphics of the printing document</param>
 		/// <param name="text">Text to draw on the page</param>
 		/// <param name="rectangle">Text bounds</param>
-		/// <returns>A part of the text wich doesn't fit to the clip region</returns>
+		/// <returns>A part of the text which doesn't fit to the clip region</returns>
 		private string DrawTextLine(Graphics gfx, string text, RectangleF rectangle)
 		{
 			//brush used for drawing of the document text
@@ -781,7 +781,7 @@ namespace ProAction
 			// room like any other character.
 			StringFormat format = new StringFormat(StringFormatFlags.MeasureTrailingSpaces);
 			
-			// positionate the label text in the label bounds 
+			// position the label text in the label bounds 
 			int charsFittedInBounds;
 			int linesFitted;
 			// Measures how many characters can fit to the label

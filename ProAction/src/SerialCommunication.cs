@@ -90,8 +90,7 @@ namespace ProAction
         {
             try
             {
-                string data = port.ReadLine();
-                return Utilities.StripNullCRLF(data);
+                return Utilities.StripNullCRLF(port.ReadLine());
             }
             catch (Exception)
             {

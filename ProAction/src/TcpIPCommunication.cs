@@ -23,7 +23,7 @@ namespace ProAction
 		#region ICommunication interface
 
 		/// <summary>
-		/// Tells the communictaion object to open the communication channel.
+		/// Tells the communication object to open the communication channel.
 		/// </summary>
 		public bool Open()
 		{

@@ -16,7 +16,7 @@ namespace DRADEREX.Profile
 
 		#endregion
 
-		#region Contructor/Destructor
+		#region Constructor/Destructor
 
 		/// <summary>
 		/// Constructor for the change event arguments.
