@@ -21,7 +21,7 @@ namespace JalroRen
             this.fileSaveConfigAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
             this.fileExitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.miteZaProgramToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mitezaProgramToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.mitezaProgramStartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.mitezaProgramStopToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
@@ -32,8 +32,8 @@ namespace JalroRen
             this.toolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolsOptionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator10 = new System.Windows.Forms.ToolStripSeparator();
-            this.miteZaEditorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.dBEditorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mitezaEditorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.dbEditorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contentsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
@@ -170,7 +170,7 @@ namespace JalroRen
             // 
             this.mainMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
-            this.miteZaProgramToolStripMenuItem,
+            this.mitezaProgramToolStripMenuItem,
             this.viewToolStripMenuItem,
             this.toolsToolStripMenuItem,
             this.helpToolStripMenuItem});
@@ -230,16 +230,16 @@ namespace JalroRen
             this.fileExitToolStripMenuItem.Text = "E&xit";
             this.fileExitToolStripMenuItem.Click += new System.EventHandler(this.fileExitToolStripMenuItem_Click);
             // 
-            // miteZaProgramToolStripMenuItem
+            // mitezaProgramToolStripMenuItem
             // 
-            this.miteZaProgramToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mitezaProgramToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mitezaProgramStartToolStripMenuItem,
             this.mitezaProgramStopToolStripMenuItem,
             this.toolStripSeparator9,
             this.clearProgramActivityToolStripMenuItem,
             this.clearPrintOutputToolStripMenuItem});
-            this.miteZaProgramToolStripMenuItem.Name = "miteZaProgramToolStripMenuItem";
-            this.miteZaProgramToolStripMenuItem.Text = "&Program";
+            this.mitezaProgramToolStripMenuItem.Name = "mitezaProgramToolStripMenuItem";
+            this.mitezaProgramToolStripMenuItem.Text = "&Program";
             // 
             // mitezaProgramStartToolStripMenuItem
             // 
@@ -287,8 +287,8 @@ namespace JalroRen
             this.toolsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolsOptionsToolStripMenuItem,
             this.toolStripSeparator10,
-            this.miteZaEditorToolStripMenuItem,
-            this.dBEditorToolStripMenuItem});
+            this.mitezaEditorToolStripMenuItem,
+            this.dbEditorToolStripMenuItem});
             this.toolsToolStripMenuItem.Name = "toolsToolStripMenuItem";
             this.toolsToolStripMenuItem.Text = "&Tools";
             // 
@@ -302,17 +302,17 @@ namespace JalroRen
             // 
             this.toolStripSeparator10.Name = "toolStripSeparator10";
             // 
-            // miteZaEditorToolStripMenuItem
+            // mitezaEditorToolStripMenuItem
             // 
-            this.miteZaEditorToolStripMenuItem.Name = "miteZaEditorToolStripMenuItem";
-            this.miteZaEditorToolStripMenuItem.Text = "&MITEZA Editor";
-            this.miteZaEditorToolStripMenuItem.Click += new System.EventHandler(this.miteZaEditorToolStripMenuItem_Click);
+            this.mitezaEditorToolStripMenuItem.Name = "mitezaEditorToolStripMenuItem";
+            this.mitezaEditorToolStripMenuItem.Text = "&MITEZA Editor";
+            this.mitezaEditorToolStripMenuItem.Click += new System.EventHandler(this.mitezaEditorToolStripMenuItem_Click);
             // 
-            // dBEditorToolStripMenuItem
+            // dbEditorToolStripMenuItem
             // 
-            this.dBEditorToolStripMenuItem.Name = "dBEditorToolStripMenuItem";
-            this.dBEditorToolStripMenuItem.Text = "&DB Editor";
-            this.dBEditorToolStripMenuItem.Click += new System.EventHandler(this.dBEditorToolStripMenuItem_Click);
+            this.dbEditorToolStripMenuItem.Name = "dbEditorToolStripMenuItem";
+            this.dbEditorToolStripMenuItem.Text = "&DB Editor";
+            this.dbEditorToolStripMenuItem.Click += new System.EventHandler(this.dbEditorToolStripMenuItem_Click);
             // 
             // helpToolStripMenuItem
             // 

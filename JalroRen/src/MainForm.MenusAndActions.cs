@@ -34,7 +34,7 @@ namespace JalroRen
             this.clearPrintOutputToolStripMenuItem.PerformClick();
         }
 
-        private void miteZaEditorToolStripMenuItem_Click(object sender, EventArgs e)
+        private void mitezaEditorToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The loop keeps asking for a path until launching succeeds or the user cancels. A
             // failed path is cleared and saved, so the next pass prompts again.
@@ -69,7 +69,7 @@ namespace JalroRen
             } while (true);
         }
 
-        private void dBEditorToolStripMenuItem_Click(object sender, EventArgs e)
+        private void dbEditorToolStripMenuItem_Click(object sender, EventArgs e)
         {
             var appSettings = new AppSettings();
 

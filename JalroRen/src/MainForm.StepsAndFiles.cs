@@ -333,12 +333,12 @@ namespace JalroRen
 
             // Relies on the designer name pattern: "ledUserControl7" becomes relay 7. Renaming a
             // control breaks this mapping, and the event is then ignored.
-            string relayName = led.Name.Replace("ledUserControl", String.Empty);
+            string relayNumberText = led.Name.Replace("ledUserControl", String.Empty);
 
             // if it's not an int, we have a problem.
             int relayNumber;
 
-            if (!int.TryParse(relayName, out relayNumber))
+            if (!int.TryParse(relayNumberText, out relayNumber))
             {
                 return;
             }
@@ -647,9 +647,7 @@ namespace JalroRen
         {
             Revolution720iFile revFile = new Revolution720iFile(openFilename);
 
-            Dictionary<string, string> revSettings = new Dictionary<string, string>();
-
-            revSettings = revFile.GetSettings();
+            Dictionary<string, string> revSettings = revFile.GetSettings();
 
             optionSettings.SetDefaults();
 
@@ -732,46 +730,46 @@ namespace JalroRen
         private float GetMaximumScaleWeight(Dictionary<string, string> revSettings)
         {
             // remove the offset from the value string (OFFSET strings are in the 8th position)
-            string scaleIntDecimal = revSettings["SC.PRI.DSPDIV#1"];
+            string displayDivision = revSettings["SC.PRI.DSPDIV#1"];
             // Drops the last character of the display division before it is parsed as an int, so
             // the value must be at least one character long. "5X", for example, becomes "5".
-            scaleIntDecimal = scaleIntDecimal.Remove(scaleIntDecimal.Length - 1);
+            displayDivision = displayDivision.Remove(displayDivision.Length - 1);
 
             // Full scale is the number of graduations times the display division, before the
             // decimal format is applied. With 5000 grads, a division of 2 and format "8888.888",
             // this gives 10000 / 1000 = 10.0.
-            float scaleDivision = int.Parse(revSettings["SC.GRADS#1"]) * int.Parse(scaleIntDecimal);
+            float fullScale = int.Parse(revSettings["SC.GRADS#1"]) * int.Parse(displayDivision);
 
             if (revSettings["SC.PRI.DECPNT#1"] == "88.88888")
-                return scaleDivision / 100000;
+                return fullScale / 100000;
             if (revSettings["SC.PRI.DECPNT#1"] == "888.8888")
-                return scaleDivision / 10000;
+                return fullScale / 10000;
             if (revSettings["SC.PRI.DECPNT#1"] == "8888.888")
-                return scaleDivision / 1000;
+                return fullScale / 1000;
             if (revSettings["SC.PRI.DECPNT#1"] == "88888.88")
-                return scaleDivision / 100;
+                return fullScale / 100;
             if (revSettings["SC.PRI.DECPNT#1"] == "888888.8")
-                return scaleDivision / 10;
+                return fullScale / 10;
             if (revSettings["SC.PRI.DECPNT#1"] == "8888888")
-                return scaleDivision;
+                return fullScale;
             if (revSettings["SC.PRI.DECPNT#1"] == "8888880")
-                return scaleDivision * 10;
+                return fullScale * 10;
             if (revSettings["SC.PRI.DECPNT#1"] == "8888800")
-                return scaleDivision * 100;
+                return fullScale * 100;
 
             // Any decimal format not listed leaves the raw product unscaled.
-            return scaleDivision;
+            return fullScale;
         }
 
         private float GetCountBy(Dictionary<string, string> revSettings)
         {
             // remove the offset from the value string (OFFSET strings are in the 8th position)
-            string scaleIntDecimal = revSettings["SC.PRI.DSPDIV#1"];
-            scaleIntDecimal = scaleIntDecimal.Remove(scaleIntDecimal.Length - 1);
+            string displayDivision = revSettings["SC.PRI.DSPDIV#1"];
+            displayDivision = displayDivision.Remove(displayDivision.Length - 1);
 
             // The count-by step is the display division alone, scaled the same way as the maximum
             // weight. A division of 5 with "88888.88" gives 0.05.
-            float countBy = int.Parse(scaleIntDecimal);
+            float countBy = int.Parse(displayDivision);
 
             if (revSettings["SC.PRI.DECPNT#1"] == "88.88888")
                 return countBy / 100000;

@@ -109,7 +109,7 @@ namespace JalroRen
         private System.Windows.Forms.Label databaseDataLabel;
         private System.Windows.Forms.ToolStripMenuItem toolsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem toolsOptionsToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem miteZaProgramToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem mitezaProgramToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem mitezaProgramStartToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem mitezaProgramStopToolStripMenuItem;
         private System.Windows.Forms.ToolStripButton startMITEZAToolStripButton;
@@ -152,8 +152,8 @@ namespace JalroRen
         private System.Windows.Forms.Button consecutiveNumberButton;
         private System.Windows.Forms.ToolStripMenuItem viewToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem indicatorViewToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem miteZaEditorToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem dBEditorToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem mitezaEditorToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem dbEditorToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator10;
 
         private string configurationFilename;

@@ -14,7 +14,7 @@ namespace ProAction
 
         public DecrementRegisterActionEntity()
         {
-            RegisterNumber = (int)1;
+            RegisterNumber = 1;
             dirty = false;
         }
 

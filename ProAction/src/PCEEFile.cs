@@ -31,7 +31,7 @@ namespace ProAction
 
         public List<StepEntity> ReadFile(string filename)
         {
-            List<StepEntity> entities = new List<StepEntity>();
+            List<StepEntity> entities;
 
             using (Stream fRead = File.OpenRead(filename))
             {

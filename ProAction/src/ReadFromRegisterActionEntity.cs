@@ -15,7 +15,7 @@ namespace ProAction
 
         public ReadFromRegisterActionEntity()
         {
-            RegisterNumber = (int)1;
+            RegisterNumber = 1;
             dirty = false;
         }
 

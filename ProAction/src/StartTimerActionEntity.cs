@@ -17,7 +17,7 @@ namespace ProAction
 
         public StartTimerActionEntity()
         {
-            TimerNumber = (int)1;
+            TimerNumber = 1;
             Duration = 1000;
             dirty = false;
         }

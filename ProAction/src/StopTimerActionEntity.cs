@@ -15,7 +15,7 @@ namespace ProAction
 
         public StopTimerActionEntity()
         {
-            TimerNumber = (int)1;
+            TimerNumber = 1;
             dirty = false;
         }
 

@@ -13,7 +13,7 @@ namespace ProAction
     {
         private string dataType;
         private string source;
-        private float addValue;
+        private float subtractValue;
         private int field;
 
 
@@ -30,7 +30,7 @@ namespace ProAction
         }
 
         /// <summary>
-        /// The parameter named value sets the Value property, which is stored in the addValue
+        /// The parameter named value sets the Value property, which is stored in the subtractValue
         /// field.
         /// </summary>
         public UserSubtractValueActionEntity(string dataType, string source, float value, int field, string comment)
@@ -95,11 +95,11 @@ namespace ProAction
         {
             get
             {
-                return addValue;
+                return subtractValue;
             }
             set
             {
-                addValue = value;
+                subtractValue = value;
                 dirty = true;
             }
         }

@@ -15,7 +15,7 @@ namespace ProAction
 
         public WriteToRegisterActionEntity()
         {
-            RegisterNumber = (int)1;
+            RegisterNumber = 1;
             dirty = false;
         }
 
