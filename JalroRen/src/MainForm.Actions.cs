@@ -55,10 +55,10 @@ namespace JalroRen
 					// nothing after the header line.
 					if(int.TryParse(row.Cells[e.Field - 1].Value.ToString(), out value))
 					{
-						string subtrahend =
+						string difference =
 							string.Format("{0} - {1} = {2}",
 								UserEntryTools.UserInteger, value, UserEntryTools.UserInteger - value);
-						AddEvent("\t" + subtrahend);
+						AddEvent("\t" + difference);
 
 						UserEntryTools.UserInteger -= value;
 						// Index 0 of the user value list is the integer entry and index 1 the real
@@ -71,10 +71,10 @@ namespace JalroRen
 					float value = 0;
 					if(float.TryParse(row.Cells[e.Field - 1].Value.ToString(), out value))
 					{
-						string subtrahend =
+						string difference =
 							string.Format("{0} - {1} = {2}",
 								UserEntryTools.UserReal, value, UserEntryTools.UserReal - value);
-						AddEvent("\t" + subtrahend);
+						AddEvent("\t" + difference);
 
 						UserEntryTools.UserReal -= value;
 						userValueListBox.SelectedIndex = 1;
@@ -83,20 +83,20 @@ namespace JalroRen
 			}
 			else if(e.DataType == "INTEGER")
 			{
-				string subtrahend =
+				string difference =
 					string.Format("{0} - {1} = {2}",
 						UserEntryTools.UserInteger, e.Value, UserEntryTools.UserInteger - e.Value);
-				AddEvent("\t" + subtrahend);
+				AddEvent("\t" + difference);
 
 				UserEntryTools.UserInteger -= (int)e.Value;
 				userValueListBox.SelectedIndex = 0;
 			}
 			else // floating point
 			{
-				string subtrahend =
+				string difference =
 					string.Format("{0} - {1} = {2}",
 						UserEntryTools.UserReal, e.Value, UserEntryTools.UserReal - e.Value);
-				AddEvent("\t" + subtrahend);
+				AddEvent("\t" + difference);
 
 				UserEntryTools.UserReal -= e.Value;
 				userValueListBox.SelectedIndex = 1;
@@ -115,8 +115,7 @@ namespace JalroRen
 			// thread continues only after the grid and user values are updated.
 			if(InvokeRequired == true)
 			{
-				UserMultiplyDelegate delg = new UserMultiplyDelegate(UserMultiply);
-				Invoke(delg, new object[] { e });
+				Invoke(new UserMultiplyDelegate(UserMultiply), new object[] { e });
 				return;
 			}
 			
@@ -214,8 +213,7 @@ namespace JalroRen
 		{
 			if(InvokeRequired == true)
 			{
-				UserDivideDelegate delg = new UserDivideDelegate(UserDivide);
-				Invoke(delg, new object[] { e });
+				Invoke(new UserDivideDelegate(UserDivide), new object[] { e });
 				return;
 			}
 			
@@ -320,8 +318,7 @@ namespace JalroRen
 		{
 			if(InvokeRequired == true)
 			{
-				UserGetCompareDelegate delg = new UserGetCompareDelegate(UserGetCompare);
-				Invoke(delg, new object[] { e });
+				Invoke(new UserGetCompareDelegate(UserGetCompare), new object[] { e });
 				return;
 			}
 			
@@ -352,8 +349,7 @@ namespace JalroRen
 		{
 			if(InvokeRequired == true)
 			{
-				UserSetCompareDelegate delg = new UserSetCompareDelegate(UserSetCompare);
-				Invoke(delg, new object[] { e });
+				Invoke(new UserSetCompareDelegate(UserSetCompare), new object[] { e });
 				return;
 			}
 			
@@ -442,8 +438,7 @@ namespace JalroRen
 		{
 			if(InvokeRequired == true)
 			{
-				DBAddDelegate delg = new DBAddDelegate(DBAdd);
-				Invoke(delg, new object[] { e });
+				Invoke(new DBAddDelegate(DBAdd), new object[] { e });
 				return;
 			}
 			
@@ -486,8 +481,7 @@ namespace JalroRen
 		{
 			if(InvokeRequired == true)
 			{
-				DBCaptureDelegate delg = new DBCaptureDelegate(DBCapture);
-				Invoke(delg, new object[] { e });
+				Invoke(new DBCaptureDelegate(DBCapture), new object[] { e });
 				return;
 			}
 			
@@ -618,8 +612,7 @@ namespace JalroRen
 		{
 			if(InvokeRequired == true)
 			{
-				DBClearFieldDelegate delg = new DBClearFieldDelegate(DBClearField);
-				Invoke(delg, new object[] { e });
+				Invoke(new DBClearFieldDelegate(DBClearField), new object[] { e });
 				return;
 			}
 			
@@ -663,8 +656,7 @@ namespace JalroRen
 		{
 			if(InvokeRequired == true)
 			{
-				DBCopyDelegate delg = new DBCopyDelegate(DBCopy);
-				Invoke(delg, new object[] { e });
+				Invoke(new DBCopyDelegate(DBCopy), new object[] { e });
 				return;
 			}
 			DBCopy(e);
@@ -724,8 +716,7 @@ namespace JalroRen
 		{
 			if(InvokeRequired == true)
 			{
-				DBDeleteDelegate delg = new DBDeleteDelegate(DBDelete);
-				Invoke(delg, new object[] { e });
+				Invoke(new DBDeleteDelegate(DBDelete), new object[] { e });
 				return;
 			}
 			DBDelete(e);
@@ -788,8 +779,7 @@ namespace JalroRen
 		{
 			if(InvokeRequired == true)
 			{
-				DBPromptDelegate delg = new DBPromptDelegate(DBPrompt);
-				Invoke(delg, new object[] { e });
+				Invoke(new DBPromptDelegate(DBPrompt), new object[] { e });
 				return;
 			}
 			DBPrompt(e);
@@ -837,8 +827,7 @@ namespace JalroRen
 		{
 			if(InvokeRequired == true)
 			{
-				DBReadDelegate delg = new DBReadDelegate(DBRead);
-				Invoke(delg, new object[] { e });
+				Invoke(new DBReadDelegate(DBRead), new object[] { e });
 				return;
 			}
 			
@@ -916,9 +905,7 @@ namespace JalroRen
 		/// </summary>
 		private string GetFieldType(int field)
 		{
-			List<DatabaseSchema> schemaList = DatabaseData.SchemaList;
-			DatabaseSchema schema = schemaList[DatabaseData.CurrentTable - 1];
-			return schema.FieldList[field - 1].DataType;
+			return DatabaseData.SchemaList[DatabaseData.CurrentTable - 1].FieldList[field - 1].DataType;
 		}
 
 		//
@@ -929,8 +916,7 @@ namespace JalroRen
 		{
 			if(InvokeRequired == true)
 			{
-				DBSearchDelegate delg = new DBSearchDelegate(DBSearch);
-				Invoke(delg, new object[] { e });
+				Invoke(new DBSearchDelegate(DBSearch), new object[] { e });
 				return;
 			}
 			
@@ -945,9 +931,7 @@ namespace JalroRen
 		{
 			AddEvent("DB Search: Search Type = " + e.SearchType);
 			AddEvent("\tTable = " + e.Table.ToString());
-			DataGridViewRow[] rows;
-			
-			rows = DatabaseData.GetDatabaseRowData(e.Table - 1);
+			DataGridViewRow[] rows = DatabaseData.GetDatabaseRowData(e.Table - 1);
 			
 			if(rows == null)
 			{
@@ -1132,7 +1116,6 @@ namespace JalroRen
 						
 						for(int count = DatabaseData.CurrentRecord - 1; count >= 0; count--)
 						{
-							rows[count].Cells[column - 1].Value.ToString();
 							if(float.Parse(rows[count].Cells[column - 1].Value.ToString()) == UserEntryTools.UserReal)
 							{
 								return count + 1;

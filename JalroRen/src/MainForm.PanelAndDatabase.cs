@@ -78,24 +78,24 @@ namespace JalroRen
             {
                 return;
             }
-            string timeString, todayString, retVal;
+            string timeString, todayString, logLine;
             // One reading of the clock, so every part comes from the same instant.
             DateTime now = DateTime.Now;
             timeString = string.Format("{0:00}:{1:00}:{2:00}.{3:000}", now.Hour, now.Minute, now.Second, now.Millisecond);
             todayString = string.Format("{0} {1}", now.ToShortDateString(), timeString);
 
-            retVal = todayString + ":   " + eventDescription + "\r\n";
+            logLine = todayString + ":   " + eventDescription + "\r\n";
             // Events can arrive from a non-UI thread; the RichTextBox must only be touched on the
             // thread that created it.
             if (this.InvokeRequired)
             {
                 // Invoke blocks the caller until the text has been appended, so events are logged
                 // in call order.
-                this.Invoke(new DisplayEventDelegate(AddEventUI), new object[] { retVal });
+                this.Invoke(new DisplayEventDelegate(AddEventUI), new object[] { logLine });
             }
             else
             {
-                AddEventUI(retVal);
+                AddEventUI(logLine);
             }
         }
         private void AddEventUI(string eventText)
@@ -342,7 +342,7 @@ namespace JalroRen
             }
         }
         /// <summary>
-        /// Store off the four to the selected array - typically called before switching to a new array
+        /// Store off the rows to the selected array - typically called before switching to a new array
         /// </summary>
         private void StoreData()
         {
@@ -700,7 +700,7 @@ namespace JalroRen
                 string rowString = builder.ToString();
                 if (!Export.IsEmptyRow(rowString))
                 {
-                    rows.Add(builder.ToString());
+                    rows.Add(rowString);
                 }
             }
             return rows;

@@ -388,14 +388,14 @@ namespace JalroRen {
 
         private void accumulatorListBox_DoubleClick(object sender, EventArgs e) {
             if (accumulatorListBox.SelectedItems.Count == 1) {
-                String selectedRegister = accumulatorListBox.SelectedItems[0].ToString();
+                String selectedAccumulator = accumulatorListBox.SelectedItems[0].ToString();
                 // The single scale digit is read at position 7 and the value from position 11, so
                 // the accumulator item text layout must keep these offsets.
-                String scaleText = selectedRegister.Substring(7, 1);
+                String scaleText = selectedAccumulator.Substring(7, 1);
                 int scale = Int32.Parse(scaleText);
-                String registerValueText = selectedRegister.Substring(11);
+                String accumulatorValueText = selectedAccumulator.Substring(11);
 
-                using (PromptForValueForm pfvf = new PromptForValueForm("Scale " + scaleText + " Accumulator", registerValueText)) {
+                using (PromptForValueForm pfvf = new PromptForValueForm("Scale " + scaleText + " Accumulator", accumulatorValueText)) {
                     if (pfvf.ShowDialog() == DialogResult.OK) {
                         AccumulatorTools.UpdateAccumulator(accumulatorListBox, scale, pfvf.FValue);
                     }
@@ -440,7 +440,7 @@ namespace JalroRen {
                             } else {
                                 DateTime dtTemp;
                                 // An unparseable date leaves UserDateTime unchanged. The list is
-                                // still refreshed at 390.
+                                // still refreshed below.
                                 if (!DateTime.TryParse(pfvf.SValue, CultureInfo.CurrentCulture, DateTimeStyles.AssumeLocal, out dtTemp)) {
                                     MessageBox.Show(this, "Invalid Date Time Format.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 } else {
@@ -510,14 +510,14 @@ namespace JalroRen {
 
         private void F1KeyPress() {
             if (UserEntryTools.InNonPromptedInputMode) {
-                int iTemp;
-                if (!Int32.TryParse(UserEntryTools.UserInput, out iTemp)) {
-                    iTemp = 0;
+                int formatNumber;
+                if (!Int32.TryParse(UserEntryTools.UserInput, out formatNumber)) {
+                    formatNumber = 0;
                     // Force an error
                 }
                 // An auxiliary format number must be 1 to 20. Non-numeric input is turned into 0
                 // so that it fails this same check.
-                if (iTemp < 1 || iTemp > OptionSettings.MAX_AUXILIARY_FORMAT) {
+                if (formatNumber < 1 || formatNumber > OptionSettings.MAX_AUXILIARY_FORMAT) {
                     MessageBox.Show(this, "Invalid Auxiliary Print Format: Must be 1 - 20.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
@@ -525,8 +525,8 @@ namespace JalroRen {
                 // This is here because we are not sitting through a full cycle.
                 F3KeyPress();
 
-                printOutputRichTextBox.AppendText("----- Auxiliary Format " + iTemp.ToString() + " -----" + "\n");
-                printOutputRichTextBox.AppendText(Printing.ProcessPrintFormat(optionSettings.GetAuxiliaryFormat(iTemp), optionSettings));
+                printOutputRichTextBox.AppendText("----- Auxiliary Format " + formatNumber.ToString() + " -----" + "\n");
+                printOutputRichTextBox.AppendText(Printing.ProcessPrintFormat(optionSettings.GetAuxiliaryFormat(formatNumber), optionSettings));
                 printOutputRichTextBox.ScrollToCaret();
                 consecutiveNumberButton.Text = "Consecutive Number: " + ConsecutiveNumber.GetCurrentConsecutiveNumber().ToString();
                 return;
@@ -547,32 +547,32 @@ namespace JalroRen {
 
         private void F2KeyPress() {
             if (UserEntryTools.InNonPromptedInputMode) {
-                float fTemp;
-                if (!float.TryParse(UserEntryTools.UserInput, out fTemp)) {
+                float tare;
+                if (!float.TryParse(UserEntryTools.UserInput, out tare)) {
                     MessageBox.Show(this, "Invalid Tare Weight.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
                 // Reject a tare larger than the weight on the scale above its lowest allowed
-                // value, because subtracting it at 496 would push the up-down control below its
+                // value, because subtracting it below would push the up-down control below its
                 // Minimum.
-                if (fTemp > (ScaleInfo.CurrentWeight - (float)scale1NumericUpDown.Minimum)) {
+                if (tare > (ScaleInfo.CurrentWeight - (float)scale1NumericUpDown.Minimum)) {
                     MessageBox.Show(this, "Invalid Tare: Too much weight.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
                 // This also rejects zero and negative entries, since a tare that small would
                 // switch to net mode without changing the weight.
-                if (fTemp < 0.0000001) {
+                if (tare < 0.0000001) {
                     MessageBox.Show(this, "Invalid Tare Weight.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 
                 grossNetLabel.Text = "N";
-                ScaleInfo.TareWeight = fTemp;
+                ScaleInfo.TareWeight = tare;
                 ScaleInfo.CurrentMode = Mode.NetMode;
 
                 // The displayed value becomes net weight, so 50 on the scale with a tare of 10
                 // shows 10 less, 40.
-                scale1NumericUpDown.Value -= (decimal)fTemp;
+                scale1NumericUpDown.Value -= (decimal)tare;
                 // This is here because we are not sitting through a full cycle.
                 F3KeyPress();
             } else {
