@@ -349,10 +349,7 @@ namespace JalroRen
 		/// </summary>
 		private string GetFieldType( int field )
 		{
-			List<DatabaseSchema> schemaList = DatabaseData.SchemaList;
-			DatabaseSchema dbSchema = schemaList[DatabaseData.CurrentTable - 1];
-
-			return dbSchema.FieldList[field - 1].DataType;
+			return DatabaseData.SchemaList[DatabaseData.CurrentTable - 1].FieldList[field - 1].DataType;
 		}
 
 		/// <summary>

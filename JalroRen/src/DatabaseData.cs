@@ -108,24 +108,24 @@ namespace JalroRen
         // Get the DataGridViewRow data for the supplied table index.
         static public DataGridViewRow[] GetDatabaseRowData( int databaseIndex )
         {
-            DataGridViewRow[] RowData;
+            DataGridViewRow[] rowData;
 
             // Table indexes run from 0 to 7; any other index gives null, the same as a table with
             // no rows loaded.
             switch ( databaseIndex )
             {
-                case 0:         RowData = schema1Rows;               break;
-                case 1:         RowData = schema2Rows;               break;
-                case 2:         RowData = schema3Rows;               break;
-                case 3:         RowData = schema4Rows;               break;
-                case 4:         RowData = schema5Rows;               break;
-                case 5:         RowData = schema6Rows;               break;
-                case 6:         RowData = schema7Rows;               break;
-                case 7:         RowData = schema8Rows;               break;
-                default:        RowData = null;                      break;
+                case 0:         rowData = schema1Rows;               break;
+                case 1:         rowData = schema2Rows;               break;
+                case 2:         rowData = schema3Rows;               break;
+                case 3:         rowData = schema4Rows;               break;
+                case 4:         rowData = schema5Rows;               break;
+                case 5:         rowData = schema6Rows;               break;
+                case 6:         rowData = schema7Rows;               break;
+                case 7:         rowData = schema8Rows;               break;
+                default:        rowData = null;                      break;
             } // switch
 
-            return RowData;
+            return rowData;
         }
 
         static public void ClearAllRowData()

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ProAction;
-using System.Data;
 using System.Globalization;
 
 namespace JalroRen {

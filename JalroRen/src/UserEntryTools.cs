@@ -1,11 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Web;
-using System.Web.Security;
-using System.Web.UI;
-using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
-using System.Web.UI.HtmlControls;
 using System.Globalization;
 
 namespace JalroRen
@@ -67,7 +61,7 @@ namespace JalroRen
             // Row order is fixed: 0 Integer, 1 Real, 2 String, 3 Date Time; UpdateUserValues
             // writes by these indexes.
             userValueListBox.Items.Add( "Integer: 0" );
-            userValueListBox.Items.Add( string.Format(CultureInfo.CurrentCulture, "Real: {0}", (float) 0.0 ) ); 
+            userValueListBox.Items.Add( string.Format(CultureInfo.CurrentCulture, "Real: {0}", 0f ) ); 
             userValueListBox.Items.Add("String:");
             userValueListBox.Items.Add("Date Time:");
             userValueListBox.SelectedIndex = 0;

@@ -1,7 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Data;
-using System.Xml.Serialization;
 using System.Security.Permissions;
 using System.Runtime.Serialization;
 using System.Globalization;

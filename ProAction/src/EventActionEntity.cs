@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using System.Data.OleDb;
 using System.Windows.Forms;
 
 namespace ProAction

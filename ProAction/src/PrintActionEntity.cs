@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using System.Globalization;
 using System.ComponentModel;
-using System.Data.OleDb;
 using System.Windows.Forms;
 
 namespace ProAction

@@ -1,6 +1,4 @@
 using System;
-using System.Data;
-using System.Xml.Serialization;
 using System.Drawing.Design;
 using System.ComponentModel;
 using System.Globalization;

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using System.Xml.Serialization;
 using System.Globalization;
 using System.Windows.Forms;
 using System.ComponentModel;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.ComponentModel;
-using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 
