@@ -93,7 +93,7 @@ namespace JalroRen
             updateWeightTimer.Start();
 
             timerTickTimer = new Timer();
-            timerTickTimer.Interval = 200;
+            timerTickTimer.Interval = TimerManager.TimerTickPeriod;
             timerTickTimer.Tick += timerTickTimer_Tick;
             timerTickTimer.Start();
 

@@ -65,8 +65,7 @@ namespace JalroRen
 			for( int i = 1; i <= 128; i++ )
 			{
 				integerRegisters[i-1] = 0;
-				string s = string.Format( "[{0:000}]: 0", i );
-				lb.Items.Add( s );
+				lb.Items.Add( string.Format( "[{0:000}]: 0", i ) );
 			}
 
 			// Real registers follow the integers in the same list, so their labels run from 129 to
@@ -74,9 +73,8 @@ namespace JalroRen
 			for( int i = 1; i <= 128; i++ )
 			{
 				realRegisters[i - 1] = 0;
-				string s = string.Format( System.Globalization.CultureInfo.CurrentCulture,
-                    "[{0:000}]: {1}",  (i+128), 0f);
-				lb.Items.Add( s );
+				lb.Items.Add( string.Format( System.Globalization.CultureInfo.CurrentCulture,
+                    "[{0:000}]: {1}",  (i+128), 0f) );
 			}
 
 			lb.SelectedIndex = 0;
