@@ -217,7 +217,7 @@ namespace ProAction
 
             // Each command ends with a carriage return only, with no line feed.
             sb.Append("\r");
-            sb.Append("DB.ALIAS." + i.ToString() + "#" + slot.ToString() + "=" + this.Name.ToString() + "\r");
+            sb.Append("DB.ALIAS." + i.ToString() + "#" + slot.ToString() + "=" + this.Name + "\r");
 
             return sb.ToString();
         }
