@@ -13,7 +13,7 @@ namespace ProAction
     {
         private string dataType;
         private string source;
-        private float subtractValue;
+        private float value;
         private int field;
 
 
@@ -30,7 +30,7 @@ namespace ProAction
         }
 
         /// <summary>
-        /// The parameter named value sets the Value property, which is stored in the subtractValue
+        /// The parameter named value sets the Value property, which is stored in the value
         /// field.
         /// </summary>
         public UserSubtractValueActionEntity(string dataType, string source, float value, int field, string comment)
@@ -95,11 +95,11 @@ namespace ProAction
         {
             get
             {
-                return subtractValue;
+                return value;
             }
             set
             {
-                subtractValue = value;
+                this.value = value;
                 dirty = true;
             }
         }
