@@ -22,8 +22,8 @@ namespace ProAction
 
 		public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 		{
-			string[] arrTypeNames = {"INTEGER", "REAL"};
-			return new StandardValuesCollection(arrTypeNames);
+			string[] values = {"INTEGER", "REAL"};
+			return new StandardValuesCollection(values);
 		}
 
 		/// <summary>

@@ -28,8 +28,8 @@ namespace ProAction
 		{
 			// These three strings are the only values the grid offers, and GetSerialCommand sends
 			// the chosen one to the device unchanged.
-			string[] strArray =  new string[] {"HIGHER", "LOWER", "EQUAL"};
-			return new TypeConverter.StandardValuesCollection(strArray);		
+			string[] values =  new string[] {"HIGHER", "LOWER", "EQUAL"};
+			return new TypeConverter.StandardValuesCollection(values);		
 		}
 
 		/// <summary>

@@ -112,7 +112,7 @@ namespace ProAction
 
         public override string ToString()
         {
-            return ("Time of Day Compare, Target Time: " + TargetTime.ToString(CultureInfo.InvariantCulture)
+            return ("Time of Day Compare, Target Time: " + TargetTime
                     + ", Duration: " + Duration.ToString(CultureInfo.InvariantCulture) + "\r\n     Comment: " + Comment);
         }
 
