@@ -50,7 +50,7 @@ namespace JalroRen
         }
     }
     /// <summary>
-    /// The constructor parameter named dataType is stored and exposed as MoveType.
+    /// Carries the slot, table index and move type of a Get Database Record action.
     /// </summary>
     public class GetDatabaseRecordEventArgs : System.EventArgs
     {
@@ -58,11 +58,11 @@ namespace JalroRen
         private int index;
         private string moveType;
 
-        public GetDatabaseRecordEventArgs(int slot, int index, string dataType)
+        public GetDatabaseRecordEventArgs(int slot, int index, string moveType)
         {
             this.slot = slot;
             this.index = index;
-            this.moveType = dataType;
+            this.moveType = moveType;
         }
         public int Slot
         {

@@ -18,7 +18,7 @@ public class UserDivideEventArgs : EventArgs {
     this.value = value;
   }
   /// <summary>
-  /// DataType is AngleF or LengthF
+  /// DataType is INTEGER or REAL
   /// </summary>
   public string DataType {
     get { return dataType; }
@@ -170,7 +170,7 @@ public class UserGetEventArgs : EventArgs {
     this.valueType = valueType;
   }
   /// <summary>
-  /// ValueType is AngleF or LengthF
+  /// ValueType is INTEGER, REAL, STRING or DATETIME
   /// </summary>
   public string ValueType {
     get { return valueType; }

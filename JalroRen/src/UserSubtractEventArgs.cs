@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace JalroRen
 {
     /// <summary>
-    /// Carries one subtract action; Value only matters when Source is "UserValue".
+    /// Carries one subtract action; Value only matters when Source is not "DATABASE".
     /// </summary>
     public class UserSubtractEventArgs : EventArgs
     {
@@ -14,10 +14,10 @@ namespace JalroRen
         // Field in which the parameter is stored
         private int field;
 
-        // Source of the parameter ("UserValue, Register, Capture, Database)
+        // Source of the parameter ("IMMEDIATE" or "DATABASE")
         private string source;
 
-        // Value to subtract, in case the source is "UserValue"
+        // Value to subtract, in case the source is not "DATABASE"
         private float value;
 
         public UserSubtractEventArgs(string dataType, int field, string source, float value)
