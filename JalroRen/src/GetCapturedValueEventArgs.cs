@@ -4,15 +4,15 @@ using System.Windows.Forms;
 namespace JalroRen
 {
     /// <summary>
-    /// Describes which captured input to read; Slot and Bit apply to binary captures, Scale to
-    /// analog ones.
+    /// Describes which captured input to read; Slot and Bit apply to DIGIN captures, Scale to
+    /// weight ones.
     /// </summary>
     public class GetCapturedValueEventArgs : EventArgs
     {
-        // "Analog" or "Binary"
+        // "LIVEWEIGHT", "TRIPWEIGHT", "MOTION", "REGISTER", "TIMEDATE", "DIGIN", "TIMER" or "STEPSTATE"
         private string captureType;
 
-        // "Gross" or "Net" (applies to Analog source only)
+        // The scale source, "SCALE1"
         private string scale;
 
         private int index;

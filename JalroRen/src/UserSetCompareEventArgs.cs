@@ -4,14 +4,14 @@ using System.Windows.Forms;
 namespace JalroRen
 {
     /// <summary>
-    /// Carries the compare condition (1 to 8) and the operator text that the condition uses.
+    /// Carries the compare condition and the kind of compare value that the action sets.
     /// </summary>
     public class UserSetCompareEventArgs : EventArgs
     {
-        // User entry compare condition number (1 to 8)
+        // Compare condition number
         private int conditionNumber;
 
-        // One of "<", "<=", "=", "~", ">=", ">", "~=", "<>"
+        // One of "WEIGHT", "BANDVAL", "PREACT", "REGISTER", "TOD", "DURATION"
         private string compareType;
 
         public UserSetCompareEventArgs(int conditionNumber, string compareType)
