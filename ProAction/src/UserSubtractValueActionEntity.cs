@@ -29,10 +29,6 @@ namespace ProAction
             dirty = false;
         }
 
-        /// <summary>
-        /// The parameter named value sets the Value property, which is stored in the value
-        /// field.
-        /// </summary>
         public UserSubtractValueActionEntity(string dataType, string source, float value, int field, string comment)
             :base(comment)
         {
